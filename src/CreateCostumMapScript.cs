@@ -83,6 +83,7 @@ public partial class CreateCostumMapScript : MonoBehaviour
         StartPos = transform.position;
         StartEul = transform.eulerAngles;
         SavedCustoms = MapCount();
+//TMPX
     }
     
     /// <summary>
@@ -634,7 +635,8 @@ public partial class CreateCostumMapScript : MonoBehaviour
     
     public virtual void ChangeRampMat(int i) 
     {
-        Debug.Log("CCMS CRM i = " + i);
+        Ramp1Mat.mainTexture = RampTextures[2 * i];
+        Ramp2Mat.mainTexture = RampTextures[2 * i + 1];
     }
     
     /// <summary>
@@ -862,6 +864,7 @@ public partial class CreateCostumMapScript : MonoBehaviour
             {
                 // Undoes the 10 + i encoding to get the category index.
                 int num4 = NewStage - 10;
+                num2 = 0;
                 scrollPosition = GUI.BeginScrollView(new Rect(Screen.height * 0.17f + Screen.width * 0.02f, Screen.height * 0.24f, Screen.height * 0.19f, Screen.height * 0.73f), scrollPosition, new Rect(0, 0, Screen.height * 0.15f, Screen.height * 0.15f * RampCategories[num4].RampsInCat.Length));
                 for (int i = 0; i < RampCategories[num4].RampsInCat.Length; i++) 
                 {

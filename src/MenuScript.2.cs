@@ -174,6 +174,7 @@ public partial class MenuScript : MonoBehaviour
 			this.UpgradeMenu = 0;
 			this.InUpgradeMenu = true;
 		}
+		if (GUI.Button(new Rect(Screen.width * 0.35f, Screen.height * 0.87f, Screen.width * 0.25f, Screen.height * 0.08f), "Custom Parks")) this.ChangeToCustom();
 		this.ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
 		GUI.Box(new Rect(Screen.width * 0.68f, Screen.height * 0.26f, Screen.width * 0.253f, Screen.height * 0.08f), string.Empty);
 		this.ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.025f);

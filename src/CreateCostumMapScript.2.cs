@@ -1,0 +1,86 @@
+using Boo.Lang.Runtime;
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityScript.Lang;
+
+public partial class CreateCostumMapScript : MonoBehaviour
+{
+	/// <summary>
+	/// Loads saved slot val as LoadParkForPlay does, but for editing: the park stays on the edit
+	/// layer DeleteAndSpawnPark gives it, the start marker is spawned at the saved spawn, and Save
+	/// writes back to the same slot.
+	/// </summary>
+	public virtual void LoadParkForEdit(int val)
+	{
+		IDPark = val;
+		string text = "Park" + val;
+		// Park and surroundings were saved one higher than their index; the ramp material raw.
+		CurrentPark = PlayerPrefs.GetInt(text + "Park") - 1;
+		CurrentSur = PlayerPrefs.GetInt(text + "Sur") - 1;
+		CurrentRampMat = PlayerPrefs.GetInt(text + "RampMat");
+		ParkInside = PlayerPrefsX.GetBool(text + "Inside");
+		DeleteAndSpawnPark(CurrentPark, ParkInside);
+		DeleteAndSpawnTerrain(CurrentSur);
+		ChangeSkybox(CurrentSur);
+		ChangeLightColor(CurrentSur);
+		ChangeRampMat(CurrentRampMat);
+		Vector3 spawnPos = PlayerPrefsX.GetVector3(text + "SpawnPos");
+		Vector3 spawnEul = PlayerPrefsX.GetVector3(text + "SpawnEul");
+		// A zero spawn was never saved: the marker goes where SpawnFirst puts it.
+		if (spawnPos == Vector3.zero)
+		{
+			spawnPos = new Vector3(300, 1, 300);
+			spawnEul = new Vector3(0, 180, 0);
+		}
+		GameObject marker = UnityEngine.Object.Instantiate(StartPosObj, spawnPos, Quaternion.identity);
+		marker.transform.eulerAngles = spawnEul;
+		int[] kinds = PlayerPrefsX.GetIntArray(text + "Kinds");
+		Vector3[] positions = PlayerPrefsX.GetVector3Array(text + "Positions");
+		Vector3[] eulerAngles = PlayerPrefsX.GetVector3Array(text + "EulerAngles");
+		for (int i = 0; i < kinds.Length && i < positions.Length && i < eulerAngles.Length; i++)
+		{
+			GameObject ramp = UnityEngine.Object.Instantiate(Ramps[kinds[i]], positions[i], Quaternion.identity);
+			ramp.transform.eulerAngles = eulerAngles[i];
+			// Save and DestroyAll find the placed ramps by this tag.
+			ramp.tag = "Ramps";
+		}
+		InstRamp = null;
+		AcceptedPlace = true;
+	}
+
+	/// <summary>
+	/// Drops the held ramp (it was not accepted yet), spawns Ramps[i] where the view looks, on the
+	/// whole-unit grid in x and z that Update keeps, and holds it for placing.
+	/// </summary>
+	public virtual void DeleteAndSpawnRamp(int i)
+	{
+		Debug.Log("DASR " + i);DeleteRamp();
+		Vector3 point = ViewPoint();
+		GameObject ramp = UnityEngine.Object.Instantiate(Ramps[i], new Vector3(Mathf.Round(point.x), point.y, Mathf.Round(point.z)), Quaternion.identity);
+		ramp.tag = "Ramps";
+		AcceptedPlace = true;
+		ReselectRamp(ramp);
+	}
+
+	/// <summary>
+	/// The floor point in the middle of the view: the ray hit on the park or terrain; on a ramp or
+	/// the start marker the same spot at park height, so a new ramp never stands on top of another;
+	/// with no hit, where the view meets park height.
+	/// </summary>
+	public virtual Vector3 ViewPoint()
+	{
+		float floor = (InstPark != null) ? InstPark.transform.position.y : 0;
+		RaycastHit raycastHit = default(RaycastHit);
+		if (Physics.Raycast(transform.position, transform.forward, out raycastHit, 200, Raycastmask))
+		{
+			Vector3 point = raycastHit.point;
+			if (!(raycastHit.transform.name.Contains("Park") || raycastHit.transform.name.Contains("Terrain"))) point.y = floor;
+			return point;
+		}
+		float distance = (transform.forward.y < -0.01f) ? (floor - transform.position.y) / transform.forward.y : 20;
+		Vector3 ground = transform.position + transform.forward * distance;
+		ground.y = floor;
+		return ground;
+	}
+}
