@@ -124,7 +124,8 @@ public class Runner
 	}
 
 	/// <summary>
-	/// Presses at one point for the given frames, moving toward the other, then releases there.
+	/// Presses at one point for the given frames, moving toward the other, then releases there; one
+	/// more frame lets the screen show the result.
 	/// </summary>
 	static void Press(Vector2? from, Vector2? to, int frames)
 	{
@@ -138,7 +139,7 @@ public class Runner
 			Host.RunFrame();
 		}
 		Host.PointerHeld = false;
-		Host.RunFrame();
+		Run(2);
 	}
 
 	void PrintScreen()

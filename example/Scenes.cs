@@ -362,7 +362,7 @@ public static class Scenes
 		editor.ShowSurroundTrans.eulerAngles = new Vector3(45, 0, 0);
 		editor.Raycastmask = ~0;
 		editor.ParkLimitsX = new[] { 20, 30, 40 };
-		editor.ParkLimitsZ = new[] { 20, 30, 40 };
+		editor.ParkLimitsZ = new[] { 45, 55, 65 };
 		editor.RampCategories = new[]
 		{
 			new RampCats { RampCatName = "Ramps", RampsInCat = new[] { ramps[0], ramps[1], ramps[2] } },

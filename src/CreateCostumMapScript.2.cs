@@ -55,7 +55,7 @@ public partial class CreateCostumMapScript : MonoBehaviour
 	/// </summary>
 	public virtual void DeleteAndSpawnRamp(int i)
 	{
-		Debug.Log("DASR " + i);DeleteRamp();
+		DeleteRamp();
 		Vector3 point = ViewPoint();
 		GameObject ramp = UnityEngine.Object.Instantiate(Ramps[i], new Vector3(Mathf.Round(point.x), point.y, Mathf.Round(point.z)), Quaternion.identity);
 		ramp.tag = "Ramps";

@@ -83,7 +83,7 @@ public partial class CreateCostumMapScript : MonoBehaviour
         StartPos = transform.position;
         StartEul = transform.eulerAngles;
         SavedCustoms = MapCount();
-//TMPX
+        if (SpawnPlayableOnStart) rightplace = false;
     }
     
     /// <summary>

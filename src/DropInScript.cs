@@ -11,7 +11,7 @@ public class DropInScript : MonoBehaviour
 		Transform t = col.transform.root;
 		// Turns the root of whatever entered so it faces straight down, with its top toward world
 		// forward.
-		t.LookAt( t.position + Vector3.up * (-10), t.position + Vector3.forward * 10 );
+		t.LookAt( t.position + Vector3.up * (-10), Vector3.forward );
 	}
 
 	public virtual void Update()

@@ -27,6 +27,14 @@ public class Play
 		return output.ToString().Substring(start);
 	}
 
+	/// <summary>
+	/// Everything printed since the start.
+	/// </summary>
+	public string Log
+	{
+		get { return output.ToString(); }
+	}
+
 	public string Screen()
 	{
 		return Do("screen");
