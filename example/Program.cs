@@ -74,8 +74,9 @@ public class Runner
 			case "show": Show(rest); break;
 			case "add":
 			{
-				GameObject go = Find(words[1]);
-				Type type = typeof(MenuScript).Assembly.GetType(words[2]) ?? typeof(Object).Assembly.GetType("UnityEngine." + words[2]);
+				GameObject go = Find(string.Join(" ", words.Skip(1).Take(words.Length - 2)));
+				string component = words[words.Length - 1];
+				Type type = typeof(MenuScript).Assembly.GetType(component) ?? typeof(Object).Assembly.GetType("UnityEngine." + component);
 				if (go == null || type == null)
 					output.WriteLine("no such object or component");
 				else
