@@ -50,37 +50,17 @@ public partial class CreateCostumMapScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Drops the held ramp (it was not accepted yet), spawns Ramps[i] where the view looks, on the
-	/// whole-unit grid in x and z that Update keeps, and holds it for placing.
+	/// Drops the held ramp (it was not accepted yet), spawns Ramps[i] where the view meets the park,
+	/// on the whole-unit grid in x and z that Update keeps, and holds it for placing.
 	/// </summary>
 	public virtual void DeleteAndSpawnRamp(int i)
 	{
 		DeleteRamp();
-		Vector3 point = ViewPoint();
-		GameObject ramp = UnityEngine.Object.Instantiate(Ramps[i], new Vector3(Mathf.Round(point.x), point.y, Mathf.Round(point.z)), Quaternion.identity);
+		float floor = InstPark.transform.position.y;
+		Vector3 point = transform.position + transform.forward * ((floor - transform.position.y) / transform.forward.y);
+		GameObject ramp = UnityEngine.Object.Instantiate(Ramps[i], new Vector3(Mathf.Round(point.x), floor, Mathf.Round(point.z)), Quaternion.identity);
 		ramp.tag = "Ramps";
 		AcceptedPlace = true;
 		ReselectRamp(ramp);
-	}
-
-	/// <summary>
-	/// The floor point in the middle of the view: the ray hit on the park or terrain; on a ramp or
-	/// the start marker the same spot at park height, so a new ramp never stands on top of another;
-	/// with no hit, where the view meets park height.
-	/// </summary>
-	public virtual Vector3 ViewPoint()
-	{
-		float floor = (InstPark != null) ? InstPark.transform.position.y : 0;
-		RaycastHit raycastHit = default(RaycastHit);
-		if (Physics.Raycast(transform.position, transform.forward, out raycastHit, 200, Raycastmask))
-		{
-			Vector3 point = raycastHit.point;
-			if (!(raycastHit.transform.name.Contains("Park") || raycastHit.transform.name.Contains("Terrain"))) point.y = floor;
-			return point;
-		}
-		float distance = (transform.forward.y < -0.01f) ? (floor - transform.position.y) / transform.forward.y : 20;
-		Vector3 ground = transform.position + transform.forward * distance;
-		ground.y = floor;
-		return ground;
 	}
 }
