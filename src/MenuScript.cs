@@ -448,7 +448,8 @@ public partial class MenuScript : MonoBehaviour
 	{
 		if (wearing == 0)
 		{
-			// Place 0 leaves CurrentLogo unchanged.
+			// Only shirts carry a logo; place 1 reads it below.
+			CurrentLogo = 0;
 			if (CurrentClothesPlace == 0)
 			{
 				CurrentShownItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.Hat;
@@ -505,6 +506,7 @@ public partial class MenuScript : MonoBehaviour
 			GetAmountOfMaterials();
 			((CustomizationScript)GetComponent(typeof(CustomizationScript))).ChangeItem(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem);
 			((CustomizationScript)GetComponent(typeof(CustomizationScript))).ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
+			((CustomizationScript)GetComponent(typeof(CustomizationScript))).ChangeLogo(CurrentClothesPlace, CurrentLogo);
 			OwnThisItem = 1;
 			GetOwnedShownNumber();
 		}
