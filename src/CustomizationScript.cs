@@ -40,7 +40,6 @@ public class CustomizationScript : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		if (SaveScript.Singleton == (Object)null) return;
 		SavedCharacter c = SaveScript.Singleton.TempData.AllSavedCharacters[0];
 		Appearance a = c.CurrentAppearance;
 		ShowSaved(0, a.HatKind, a.Hat, a.HatColors, 0);
@@ -75,8 +74,7 @@ public class CustomizationScript : MonoBehaviour
 		if (place == 4)
 		{
 			accItem[kind] = item;
-			ClothesKindClass acc = At(Look().AccessoriesPlaces, kind);
-			if (acc != null) ShowOnly(ItemObj(4, kind, item), acc.TextureTypes);
+			ShowOnly(ItemObj(4, kind, item), Look().AccessoriesPlaces[kind].TextureTypes);
 			return;
 		}
 		this.kind[place] = kind;
@@ -97,13 +95,12 @@ public class CustomizationScript : MonoBehaviour
 		GameObject obj = ItemObj(place, kind, item);
 		Renderer rend = obj == null ? null : obj.GetComponent<Renderer>();
 		if (rend == null) return;
-		string[] split = (colorString ?? "").Split(',');
+		string[] split = colorString.Split(',');
 		int n = 0;
 		foreach (Material mat in rend.sharedMaterials)
 		{
-			if (mat == null || mat.name.Contains("Logo") || mat.name.Contains("Body") || (place != 0 && place != 3 && mat.name.Contains("stitch"))) continue;
-			int col;
-			if (n < split.Length && int.TryParse(split[n], out col) && At(AllColorTextures, col) != null) mat.mainTexture = AllColorTextures[col];
+			if (mat.name.Contains("Logo") || mat.name.Contains("Body") || (place != 0 && place != 3 && mat.name.Contains("stitch"))) continue;
+			if (n < split.Length) mat.mainTexture = AllColorTextures[int.Parse(split[n])];
 			n++;
 		}
 	}
@@ -116,14 +113,14 @@ public class CustomizationScript : MonoBehaviour
 	{
 		if (place == 4) return;
 		this.logo[place] = logo;
-		PutTexture(At(ShirtLogos, logo), mat => mat.name.Contains("Logo"), ItemObj(place, kind[place], item[place]));
+		PutTexture(ShirtLogos[logo], mat => mat.name.Contains("Logo"), ItemObj(place, kind[place], item[place]));
 	}
 
 	public virtual void ChangeHairCut(int cut)
 	{
 		hairCut = cut;
 		GameObject[] cuts = HairObjs();
-		ShowOnly(At(cuts, cut), cuts);
+		ShowOnly(cuts[cut], cuts);
 	}
 
 	/// <summary>
@@ -132,7 +129,7 @@ public class CustomizationScript : MonoBehaviour
 	public virtual void ChangeHairColor(int color)
 	{
 		hairColor = color;
-		PutTexture(At(AllHairColorTextures, color), mat => true, HairObjs());
+		PutTexture(AllHairColorTextures[color], mat => true, HairObjs());
 	}
 
 	/// <summary>
@@ -141,8 +138,8 @@ public class CustomizationScript : MonoBehaviour
 	public virtual void ChangeBikePart(int place, int part)
 	{
 		bikePart[place] = part;
-		BikePartType type = At(AllBikeParts.BikeParts, place);
-		if (type != null) ShowOnly(At(type.BikeObj, part), type.BikeObj);
+		BikePartType type = AllBikeParts.BikeParts[place];
+		ShowOnly(type.BikeObj[part], type.BikeObj);
 	}
 
 	/// <summary>
@@ -153,19 +150,15 @@ public class CustomizationScript : MonoBehaviour
 	public virtual void ChangeBikeColor(int place, int color)
 	{
 		bikeColor[place] = color;
-		Texture2D tex = At(AllColorTextures, color);
+		Texture2D tex = AllColorTextures[color];
 		if (place >= 2)
 		{
-			Material mat = At(BikeMainMats, place - 2);
-			if (mat != null && tex != null) mat.mainTexture = tex;
+			BikeMainMats[place - 2].mainTexture = tex;
 			return;
 		}
 		// Place 0 takes part 0; place 1 takes parts 1 and 2.
 		for (int p = place; p <= place * 2; p++)
-		{
-			BikePartType type = At(AllBikeParts.BikeParts, p);
-			if (type != null) PutTexture(tex, mat => BikeMainMats == null || Array.IndexOf(BikeMainMats, mat) < 0, type.BikeObj);
-		}
+			PutTexture(tex, mat => Array.IndexOf(BikeMainMats, mat) < 0, AllBikeParts.BikeParts[p].BikeObj);
 	}
 
 	/// <summary>
@@ -196,23 +189,21 @@ public class CustomizationScript : MonoBehaviour
 	/// </summary>
 	public virtual GenderAppearance Look()
 	{
-		MenuScript menu = GetComponent<MenuScript>();
-		return AllAppearanceGender[menu == (Object)null ? 0 : menu.Gender];
+		return AllAppearanceGender[GetComponent<MenuScript>().Gender];
 	}
 
 	/// <summary>
-	/// The object of that type (null for none, an accessory item 0 or an index out of range).
+	/// The object of that type (null for none: an accessory's item 0, or an empty entry).
 	/// </summary>
 	public virtual GameObject ItemObj(int place, int kind, int item)
 	{
-		ClothesKindClass k = place == 4 ? At(Look().AccessoriesPlaces, kind) : At(At(Look().ClothesPlaces, place).ClothesKinds, kind);
-		if (k == null || (place == 4 && item == 0)) return null;
-		return At(k.TextureTypes, item);
+		ClothesKindClass k = place == 4 ? Look().AccessoriesPlaces[kind] : Look().ClothesPlaces[place].ClothesKinds[kind];
+		return place == 4 && item == 0 ? null : k.TextureTypes[item];
 	}
 
 	public virtual GameObject[] HairObjs()
 	{
-		HairCutClass[] cuts = Look().HairCut ?? new HairCutClass[0];
+		HairCutClass[] cuts = Look().HairCut;
 		GameObject[] objs = new GameObject[cuts.Length];
 		for (int i = 0; i < cuts.Length; i++) objs[i] = cuts[i].Obj;
 		return objs;
@@ -224,7 +215,7 @@ public class CustomizationScript : MonoBehaviour
 	public virtual void ShowOnly(GameObject shown, params GameObject[][] sets)
 	{
 		foreach (GameObject[] set in sets)
-			if (set != null) foreach (GameObject obj in set) if (obj != null && obj != shown) obj.SetActive(false);
+			foreach (GameObject obj in set) if (obj != null && obj != shown) obj.SetActive(false);
 		if (shown == null) return;
 		shown.SetActive(true);
 		shown.tag = "EnabledItem";
@@ -235,17 +226,11 @@ public class CustomizationScript : MonoBehaviour
 	/// </summary>
 	public virtual void PutTexture(Texture2D tex, Predicate<Material> pick, params GameObject[] objs)
 	{
-		if (tex == null || objs == null) return;
 		foreach (GameObject obj in objs)
 		{
 			Renderer rend = obj == null ? null : obj.GetComponent<Renderer>();
-			if (rend != null) foreach (Material mat in rend.sharedMaterials) if (mat != null && pick(mat)) mat.mainTexture = tex;
+			if (rend != null) foreach (Material mat in rend.sharedMaterials) if (pick(mat)) mat.mainTexture = tex;
 		}
-	}
-
-	private static T At<T>(T[] array, int i) where T : class
-	{
-		return array != null && i >= 0 && i < array.Length ? array[i] : null;
 	}
 }
 

@@ -46,12 +46,6 @@ public class PlayerScript : MonoBehaviour
 	string AnimState;
 	MenuToMap Level;
 
-	public virtual void Awake ()
-	{
-		if (!Model)
-			Model = transform.Find ("LandAngleObj/SaltoObj/bmxPlayerModel");
-	}
-
 	public virtual void Update ()
 	{
 		float dt = Time.deltaTime;
