@@ -38,15 +38,13 @@ public partial class CreateCostumMapScript : MonoBehaviour
 		int[] kinds = PlayerPrefsX.GetIntArray(text + "Kinds");
 		Vector3[] positions = PlayerPrefsX.GetVector3Array(text + "Positions");
 		Vector3[] eulerAngles = PlayerPrefsX.GetVector3Array(text + "EulerAngles");
-		for (int i = 0; i < kinds.Length && i < positions.Length && i < eulerAngles.Length; i++)
+		for (int i = 0; i < kinds.Length; i++)
 		{
 			GameObject ramp = UnityEngine.Object.Instantiate(Ramps[kinds[i]], positions[i], Quaternion.identity);
 			ramp.transform.eulerAngles = eulerAngles[i];
 			// Save and DestroyAll find the placed ramps by this tag.
 			ramp.tag = "Ramps";
 		}
-		InstRamp = null;
-		AcceptedPlace = true;
 	}
 
 	/// <summary>

@@ -37,13 +37,12 @@ public class TriggerColRamp : MonoBehaviour
 
 	/// <summary>
 	/// Other ramps (tag "Ramps") and the start marker (tag "Respawn", name "StartPos...") block the
-	/// spot; anything named "Park" or "Terrain" never does. Judged by the collider's root object,
-	/// so child colliders count for their ramp.
+	/// spot; the park and the terrain, which carry neither, never do. Judged by the collider's root
+	/// object, so child colliders count for their ramp.
 	/// </summary>
 	public virtual bool Blocks(Collider other)
 	{
 		Transform root = other.transform.root;
-		if (other.name.Contains("Park") || other.name.Contains("Terrain") || root.name.Contains("Park") || root.name.Contains("Terrain")) return false;
 		return root.tag == "Ramps" || root.tag == "Respawn" || root.name.StartsWith("StartPos");
 	}
 

@@ -37,7 +37,8 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1f;
-		public bool isPlaying { get; private set; }
+		// Sources play on awake, as the engine's default.
+		public bool isPlaying { get; private set; } = true;
 		public bool isPaused { get; private set; }
 		public void Play() { isPlaying = true; isPaused = false; }
 		public void Pause() { if (isPlaying) { isPlaying = false; isPaused = true; } }
