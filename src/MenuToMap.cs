@@ -131,7 +131,18 @@ public class MenuToMap : MonoBehaviour
 				cam = ((GameObject)Instantiate (MainCamPfb, SpawnObj.position, SpawnObj.rotation)).transform;
 			else
 				cam = iscam.transform;
-			cam.GetComponent<SmoothFollow> ().target = player;
+			// The camera follows a point shifted along the rider's right by the saved offset, at the
+			// saved distance, height and damping, as the menu's camera options preview it.
+			Transform camTarget = new GameObject ("CamTarget").transform;
+			camTarget.parent = player;
+			camTarget.localPosition = Vector3.right * PlayerPrefs.GetFloat ("CamTargetX");
+			camTarget.localRotation = Quaternion.identity;
+			SmoothFollow follow = cam.GetComponent<SmoothFollow> ();
+			follow.target = camTarget;
+			follow.distance = PlayerPrefs.GetFloat ("CamDistance");
+			follow.height = PlayerPrefs.GetFloat ("CamHeight");
+			follow.heightDamping = PlayerPrefs.GetFloat ("CamDamping");
+			follow.rotationDamping = PlayerPrefs.GetFloat ("CamDamping");
 			Sounds = player.Find ("Sounds").GetComponent<SoundScript> ();
 			Transform Model = player.Find (ModelName);
 			// An empty name ends the list early. Each non-empty name must be a child path under

@@ -119,7 +119,11 @@ public class MenuTests
 		Assert.Equal(0, QualitySettings.GetQualityLevel());
 		play = play.Restart();
 		Assert.Contains("AudioSource volume=0 ", play.Do("show Main Camera"));
+		// The rider's sounds in the level keep the choice too.
+		Assert.Contains("AudioSource volume=0 ", play.Do("click Play", "wait 1", "show Sounds"));
+		play = play.Restart();
 		Assert.Contains("AudioSource volume=0.9 ", play.Do("click SettingsButton", "click Enabled", "show Main Camera"));
+		Assert.Contains("AudioSource volume=1 ", play.Do("click BlackClose", "click Play", "wait 1", "show Sounds"));
 	}
 
 	[Fact]
@@ -129,13 +133,25 @@ public class MenuTests
 		play.Do("click SettingsButton", "click Camera Options");
 		Assert.Contains("HorizontalSlider \"2.9\" 96,360 256x58", play.Screen());
 		Assert.Contains("Circle active=True", play.Do("show Circle"));
-		// Held in the middle of the distance slider; the height follows the distance.
-		play.Do("hold 224 389 0.2", "click Accept");
+		play.Do("hold 350 389 0.2", "click Default");
+		Assert.Equal(2.9f, PlayerPrefs.GetFloat("CamDistance"), 2);
+		Assert.Contains("HorizontalSlider \"2.9\" 96,360 256x58", play.Screen());
+		// Held in the middle of the distance slider and near the left of the offset slider; the
+		// height follows the distance.
+		play.Do("hold 224 389 0.2", "hold 110 281 0.2", "click Accept");
 		Assert.Equal(3.25f, PlayerPrefs.GetFloat("CamDistance"), 2);
 		Assert.Equal(0.875f, PlayerPrefs.GetFloat("CamHeight"), 2);
-		play.Do("click SettingsButton", "click Camera Options", "click Default", "click Accept");
-		Assert.Equal(2.9f, PlayerPrefs.GetFloat("CamDistance"), 2);
+		float offset = PlayerPrefs.GetFloat("CamTargetX");
+		Assert.True(offset < -0.5f);
 		Assert.Contains("Circle active=False", play.Do("show Circle"));
+		// After a few seconds of riding, the level's camera stands where it was tuned.
+		play.Do("click Play", "wait 1", "click Speed Up", "click Speed Up", "wait 4");
+		Transform rider = Object.FindObjectOfType<PlayerScript>().transform;
+		Vector3 fromRider = Object.FindObjectOfType<SmoothFollow>().transform.position - rider.position;
+		Assert.True(rider.position.z > 10f);
+		Assert.Equal(offset, fromRider.x, 0.01f);
+		Assert.Equal(0.875f, fromRider.y, 0.01f);
+		Assert.Equal(-3.25f, fromRider.z, 0.01f);
 	}
 
 	[Fact]
