@@ -10,6 +10,8 @@ public static class Scenes
 {
 	static GameObject menuToMapPfb, playerPfb, mainCamPfb, adPfb, startPosPfb;
 	static GameObject[] ramps, parks, parksIndoor, terrains;
+	// The two materials every ramp is drawn with; the park editor changes their textures.
+	static Material ramp1Mat, ramp2Mat;
 	// Every item the menu character can wear: the player prefab's model holds one child of each name.
 	static readonly List<string> itemNames = new List<string>();
 
@@ -129,10 +131,13 @@ public static class Scenes
 		Box(startPosPfb, new Vector3(1, 2, 1));
 
 		string[] rampNames = { "QuarterPipe", "Kicker", "Bank", "FunBox", "Spine", "GrindRail" };
+		ramp1Mat = Mat("Ramp1Mat");
+		ramp2Mat = Mat("Ramp2Mat");
 		ramps = rampNames.Select(n =>
 		{
 			GameObject r = Host.MakePrefab(n);
 			r.tag = "Ramps";
+			Add<MeshRenderer>(r).sharedMaterials = new[] { ramp1Mat, ramp2Mat };
 			return Box(r, new Vector3(4, 2, 4), new Vector3(0, 1, 0));
 		}).ToArray();
 		float[] sizes = { 40, 60, 80 };
@@ -352,8 +357,8 @@ public static class Scenes
 		editor.Parks = parks;
 		editor.ParksIndoor = parksIndoor;
 		editor.Ramps = ramps;
-		editor.Ramp1Mat = Mat("Ramp1Mat");
-		editor.Ramp2Mat = Mat("Ramp2Mat");
+		editor.Ramp1Mat = ramp1Mat;
+		editor.Ramp2Mat = ramp2Mat;
 		editor.RampTextures = Enumerable.Range(0, 6).Select(i => Tex("RampTex" + i)).ToArray();
 		// The park view looks 45 degrees down at the park centre (300, 0, 300) from 40 units back.
 		editor.ShowParkTrans = Obj("ShowParkPos", null, new Vector3(300, 40, 260)).transform;

@@ -595,7 +595,9 @@ public partial class CreateCostumMapScript : MonoBehaviour
     {
         if (InstRamp != null) 
         {
-            UnityEngine.Object.Destroy(InstRamp);
+            // The start marker (tag "Respawn") is never deleted: it is let go where it is held.
+            if (InstRamp.tag.Equals("Respawn")) UnityEngine.Object.Destroy((TriggerColRamp)InstRamp.GetComponent(typeof(TriggerColRamp)));
+            else UnityEngine.Object.Destroy(InstRamp);
             InstRamp = null;
         }
     }

@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 public class ComponentTests
@@ -8,9 +7,9 @@ public class ComponentTests
 	{
 		Play play = new Play();
 		play.Do("add Main Camera FPSScript", "add Main Camera FpsScriptold");
-		Assert.Equal(0f, Object.FindObjectOfType<FPSScript>().FPS);
+		Assert.Contains("FPSScript updateInterval=0.5 FPS=0", play.Do("show Main Camera"));
 		string screen = play.Do("wait 1", "screen");
-		Assert.Equal(30f, Object.FindObjectOfType<FPSScript>().FPS, 2);
+		Assert.Contains("FPSScript updateInterval=0.5 FPS=30", play.Do("show Main Camera"));
 		Assert.Contains("Label \"TEST VERSION | TEST VERSION  | TEST VERSION\" 1024,144", screen);
 		Assert.Contains("Box \"Test Version - FPS: 30.00\"", screen);
 	}

@@ -39,6 +39,7 @@ public class ParkTests
 		Assert.Contains("TriggerColRamp", play.Do("click IconSelectRamp", "click 640 316", "show QuarterPipe(Clone)"));
 		play.Do("click AcceptIcon", "click IconSurroundings", "click SurroundDesert", "click IconParkSize", "click ParkMedium");
 		play.Do("click IconIndoor", "click IconRampMaterial", "click RampMaterial2");
+		Assert.Contains("MeshRenderer materials=Ramp1Mat:RampTex4,Ramp2Mat:RampTex5", play.Do("show Bank(Clone)"));
 		Assert.Contains("position=(300,29.39,270.61)", play.Do("hold ZoomInTexture 0.5", "show Main Camera"));
 		Assert.Contains("Box \"Saved as park 1\"", play.Do("click SaveIcon", "screen"));
 		play.Do("click ExitIcon", "frames 1", "click Yes");
@@ -55,7 +56,7 @@ public class ParkTests
 		Assert.Contains("ParkIndoor1(Clone) active=True", play.Do("show ParkIndoor1(Clone)"));
 		Assert.Contains("TerrainDesert(Clone) active=True", play.Do("show TerrainDesert(Clone)"));
 		Assert.Contains("color=(0.6,0.6,0.8)", play.Do("show Directional light"));
-		Assert.Equal("RampTex4", Object.FindObjectOfType<CreateCostumMapScript>().Ramp1Mat.mainTexture.name);
+		Assert.Contains("materials=Ramp1Mat:RampTex4,Ramp2Mat:RampTex5", play.Do("show QuarterPipe(Clone)"));
 	}
 
 	[Fact]
@@ -74,11 +75,19 @@ public class ParkTests
 	public void ASavedParkIsPlayedWithTheRiderAtItsStartMarker()
 	{
 		Play play = WithSavedPark();
+		// Edited again: the marker, held onto the rail where it can't be accepted, stays there when
+		// ramp mode is left, and the ramps get the second material.
+		play.Do("click Map 1", "click Edit Map", "click IconSelectRamp", "click 752 352", "drag 500 400 700 400");
+		Assert.Contains("DrawTexture \"RedRingTexture\"", play.Screen());
+		Assert.Contains("position=(290,1,300) euler=(0,225,0)", play.Do("click IconSurroundings", "show StartPosPfb(Clone)"));
+		play.Do("click IconRampMaterial", "click RampMaterial1", "click SaveIcon", "click ExitIcon", "frames 1", "click Yes");
 		play.Do("click Map 1", "click Play", "wait 1");
 		Assert.Equal(4, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
-		Assert.Contains("position=(310,1,300) euler=(0,225,0)", play.Do("show PlayerPfb(Clone)"));
-		Assert.Contains("position=(310,1,300) euler=(0,225,0)", play.Do("show SpawnPos"));
-		Assert.Contains("position=(290,0.05,301)", play.Do("show GrindRail(Clone)"));
+		Assert.Contains("position=(290,1,300) euler=(0,225,0)", play.Do("show PlayerPfb(Clone)"));
+		Assert.Contains("position=(290,1,300) euler=(0,225,0)", play.Do("show SpawnPos"));
+		string rail = play.Do("show GrindRail(Clone)");
+		Assert.Contains("position=(290,0.05,301)", rail);
+		Assert.Contains("materials=Ramp1Mat:RampTex2,Ramp2Mat:RampTex3", rail);
 		Assert.Contains("Park0(Clone) active=True", play.Do("show Park0(Clone)"));
 		Assert.Contains("TerrainGrass(Clone) active=True", play.Do("show TerrainGrass(Clone)"));
 	}
