@@ -184,10 +184,10 @@ public class Runner
 				sb.AppendFormat(CultureInfo.InvariantCulture, " state={0} speed={1}", an.StateName, an.speed);
 			if (c is Renderer r)
 				sb.Append(" materials=" + string.Join(",", r.sharedMaterials.Select(m => m.name + ":" + (m.mainTexture != null ? m.mainTexture.name : "-"))));
-			if (c.GetType().Assembly == typeof(MenuScript).Assembly)
-				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-					if (f.DeclaringType.Assembly == typeof(MenuScript).Assembly && (f.FieldType.IsPrimitive || f.FieldType == typeof(string)))
-						sb.Append(string.Format(CultureInfo.InvariantCulture, " {0}={1:0.##}", f.Name, f.GetValue(c)));
+			// A game component's own public fields of plain types; the engine's fields are left out.
+			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+				if (f.DeclaringType.Assembly == typeof(MenuScript).Assembly && (f.FieldType.IsPrimitive || f.FieldType == typeof(string)))
+					sb.AppendFormat(CultureInfo.InvariantCulture, " {0}={1:0.##}", f.Name, f.GetValue(c));
 		}
 		foreach (Transform child in t)
 			sb.Append("\n  child " + child.name + (child.gameObject.activeSelf ? "" : " (inactive)"));

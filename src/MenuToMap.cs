@@ -142,7 +142,7 @@ public class MenuToMap : MonoBehaviour
 			follow.distance = PlayerPrefs.GetFloat ("CamDistance");
 			follow.height = PlayerPrefs.GetFloat ("CamHeight");
 			follow.heightDamping = PlayerPrefs.GetFloat ("CamDamping");
-			follow.rotationDamping = PlayerPrefs.GetFloat ("CamDamping");
+			follow.rotationDamping = follow.heightDamping;
 			Sounds = player.Find ("Sounds").GetComponent<SoundScript> ();
 			Transform Model = player.Find (ModelName);
 			// An empty name ends the list early. Each non-empty name must be a child path under
