@@ -319,9 +319,9 @@ public partial class CreateCostumMapScript : MonoBehaviour
         // "Park3Kinds".
         string text = "Park" + IDPark;
         GameObject[] gameObjectsWithTag = GameObject.FindGameObjectsWithTag("Ramps");
-        // With no tagged ramps nothing is written at all, so a new park with an empty layout
-        // leaves its slot empty and MapCount does not count it.
-        if (gameObjectsWithTag.Length == 0) return;
+        // With no tagged ramps a new park writes nothing at all, so its slot stays empty and
+        // MapCount does not count it; a saved park is written with its empty layout.
+        if (gameObjectsWithTag.Length == 0 && PlayerPrefs.GetInt(text + "Sur") == 0) return;
         int[] array = new int[gameObjectsWithTag.Length];
         Vector3[] array2 = new Vector3[gameObjectsWithTag.Length];
         Vector3[] array3 = new Vector3[gameObjectsWithTag.Length];

@@ -165,9 +165,9 @@ public partial class MenuScript : MonoBehaviour
 	public virtual void  LoadGUI()
 	{
 		LoadGUISizes();
-		ActiveGUIColor = PlayerPrefs.GetInt("GUIColor", 0);
-		// LoadDefaultGUI sets ActiveGUIColor back to 0.
+		// LoadDefaultGUI sets ActiveGUIColor back to 0, so the saved colour is read after it.
 		LoadDefaultGUI();
+		ActiveGUIColor = PlayerPrefs.GetInt("GUIColor", 0);
 	}
 	
 	/// <summary>

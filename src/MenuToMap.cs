@@ -162,7 +162,7 @@ public class MenuToMap : MonoBehaviour
 		// records and the challenge totals are not reset here.
 		int b = 0;
 		TimeUp = false;
-		RightPlace = false;
+		RightPlace = true;
 		ShowQuit = false;
 		TimeLeft = 180;
 		PointsEarned = b;
@@ -589,7 +589,7 @@ public class MenuToMap : MonoBehaviour
 					BackToMenuFlag = true;
 					BackToMenu ();
 				}
-				if (GameMode == 0)
+				if (GameMode == 0 || GameMode == 2)
 					ReturnScreenArcade ();
 				if (GameMode == 1)
 					ReturnScreenSkate ();
@@ -879,20 +879,22 @@ public class MenuToMap : MonoBehaviour
 					Time.timeScale = 1;
 					player.GetComponent<PlayerScript> ().enabled = true;
 					// The if that follows covers this whole block, so the ad show and IFinishedMap
-					// only apply in free mode after a request. Otherwise the object is just
-					// destroyed.
+					// only apply in free mode after a request; the object then stays for the
+					// reward flow. Otherwise it is just destroyed.
 					if (GameMode == 2)
 					if (TriedToLoadAd) {
 						if (Commercial)
 							Commercial.SendMessage ("RequestInterstitialShow");
 						TriedToLoadAd = false;
 						TimeUp = false;
+						DoneFlag = true;
 						IFinishedMap = true;				
 
 					}
 					UnityEngine.SceneManagement.SceneManager.LoadScene(0);
 					
-					Destroy (gameObject);
+					if (!IFinishedMap)
+						Destroy (gameObject);
 				}
 				if (QuitTo == 2) {
 					QuitTo = 0;

@@ -119,7 +119,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void FreeRideShowsTheLastLineAndAsksForAnAdAfter150Seconds()
+	public void FreeRideShowsTheLastLineAndAsksForAnAdAfter150SecondsAndThenPaysOutOnLeaving()
 	{
 		Play play = Level(2);
 		play.Do("click Jump", "click Flip Forward", "wait 0.6", "click Star Trick", "wait 2");
@@ -129,6 +129,14 @@ public class LevelTests
 		Assert.DoesNotContain("RequestInterstitialLoad", play.Log);
 		play.Do("wait 150");
 		Assert.Contains("[ad] RequestInterstitialLoad", play.Log);
+		string screen = play.Do("click PauseIcon", "click Main Menu", "click Yes", "wait 1", "screen");
+		Assert.Contains("[ad] RequestInterstitialShow", play.Log);
+		Assert.Contains("Label \"0 | 100 | 100\"", screen);
+		Assert.Contains("Label \"Land 1 tricks\"", screen);
+		Assert.Contains("Button \"Play\" 966,626 147x58\n", play.Do("click Okay", "click Continue", "screen"));
+		play.Restart();
+		Assert.Equal(100, Play.Saved.Money);
+		Assert.Equal(2f, Play.Saved.Challenges[2]);
 	}
 
 	[Fact]

@@ -117,10 +117,12 @@ public class MenuTests
 		Assert.Equal(1, PlayerPrefs.GetInt("ToFlyOut"));
 		Assert.Equal(2, PlayerPrefs.GetInt("Quality"));
 		Assert.Equal(0, QualitySettings.GetQualityLevel());
+		PlayerPrefs.SetInt("GUIColor", 2);
 		play = play.Restart();
 		Assert.Contains("AudioSource volume=0 ", play.Do("show Main Camera"));
-		// The rider's sounds in the level keep the choice too.
+		// The rider's sounds in the level keep the choice too, and its controls the saved colour.
 		Assert.Contains("AudioSource volume=0 ", play.Do("click Play", "wait 1", "show Sounds"));
+		Assert.Equal(Color.red, GameObject.Find("PlayerPfb(Clone)").GetComponent<PlayerScript>().GUIColor);
 		play = play.Restart();
 		Assert.Contains("AudioSource volume=0.9 ", play.Do("click SettingsButton", "click Enabled", "show Main Camera"));
 		Assert.Contains("AudioSource volume=1 ", play.Do("click BlackClose", "click Play", "wait 1", "show Sounds"));
