@@ -963,10 +963,11 @@ public partial class CreateCostumMapScript : MonoBehaviour
             }
         if (GUI.Button(new Rect(Screen.width * 0.98f - Screen.height * 0.15f, Screen.height * 0.54f, Screen.height * 0.13f, Screen.height * 0.13f), SaveIcon, GUIStyle.none)) 
         {
-            // The count is reread after saving so a new slot appears in the map list.
+            // The count is reread after saving so a new slot appears in the map list; a new park
+            // with no ramps gets no slot and no "Saved" box.
             SavePark();
             SavedCustoms = MapCount();
-            ShowSaved = Time.time + 2f;
+            if (IDPark < SavedCustoms) ShowSaved = Time.time + 2f;
         }
         if (GUI.Button(new Rect(Screen.width * 0.98f - Screen.height * 0.15f, Screen.height * 0.69f, Screen.height * 0.13f, Screen.height * 0.13f), ExitIcon, GUIStyle.none)) TriedToBackOut = true;
         if (InstRamp != null) 

@@ -962,10 +962,10 @@ public class MenuToMap : MonoBehaviour
 			GUI.Label(new Rect(Screen.width*0.545f,Screen.height*0.01f,Screen.width*0.03f,Screen.height*0.15f),"E");
 			GUI.color = tmp;
 		}  
-		// The pause icon behaves like Escape. It first cancels an open confirm dialog before it
-		// toggles pause.
+		// The pause icon behaves like Escape, so it does nothing once the run is over. It first
+		// cancels an open confirm dialog before it toggles pause.
 		if (GUI.Button (new Rect (Screen.width-Screen.height*0.1f, Screen.height * 0.01f, Screen.height * 0.06f, Screen.height * 0.06f), GUIScript.Singleton.PauseIcon, GUIStyle.none)) {
-			if (!SkateGUIShow){
+			if (!SkateGUIShow && !TimeUp){
 				if (QuitTo != 0) {
 					QuitTo = 0;
 					return;
@@ -1037,6 +1037,7 @@ public class MenuToMap : MonoBehaviour
 			ChangeSkin (GUIScript.Singleton.MyGUISkin, 0.03f);
 			if (GUI.Button (new Rect (Screen.width * 0.40f, Screen.height * 0.83f, Screen.width * 0.2f, Screen.height * 0.08f), "Main Menu")) {
 				IFinishedMap = true;
+				DoneFlag = true;
 				Exitting = true;
 				TimeUp = false;
 				Time.timeScale = 1;

@@ -49,6 +49,8 @@ public class LevelTests
 		Assert.Contains("[ad] RequestInterstitialLoad", play.Log);
 		Assert.Contains("You scored 500 points! | That's a new highscore!", screen);
 		Assert.Equal(500, PlayerPrefs.GetInt("HighScoreMap1"));
+		// The ended run can't be paused and left without its payout.
+		Assert.DoesNotContain("Paused", play.Do("click PauseIcon", "screen"));
 		screen = play.Do("click Main Menu", "wait 1", "screen");
 		Assert.Contains("[ad] RequestInterstitialShow", play.Log);
 		// 100 plus one per 50 points, and the two challenges the run completed.
@@ -114,6 +116,9 @@ public class LevelTests
 		Assert.Contains("Label \"Star Trick |  | Star Trick |  | Star Trick |  | Star Trick | \"", screen);
 		// One landed trick on map 1 pays 10, and the first landed trick pays its challenge.
 		Assert.Contains("Label \"10 | 100 | 110\"", screen);
+		// The back key on the reward screen is the menu's, not the ended run's pause.
+		play.Do("key Escape");
+		Assert.Equal(1f, Time.timeScale);
 		play.Restart();
 		Assert.Equal(110, Play.Saved.Money);
 	}

@@ -22,7 +22,9 @@ public class ParkTests
 	public void RampsGoOnlyWhereFreeAndTheSavedParkIsEditedAgain()
 	{
 		Play play = new Play();
-		play.Do("click Custom Parks", "click Create New", "click Yes", "click IconRamps", "click CatRamps", "click PicQuarterPipe");
+		// A new park with no ramps is not saved, and says nothing of saving.
+		Assert.DoesNotContain("Saved as park", play.Do("click Custom Parks", "click Create New", "click Yes", "click SaveIcon", "screen"));
+		play.Do("click IconRamps", "click CatRamps", "click PicQuarterPipe");
 		// The first ramp comes down on the start marker.
 		string screen = play.Screen();
 		Assert.Contains("DrawTexture \"RedRingTexture\"", screen);
