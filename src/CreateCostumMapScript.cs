@@ -116,8 +116,8 @@ public partial class CreateCostumMapScript : MonoBehaviour
             }
             transform.position = StartPos;
             transform.eulerAngles = StartEul;
-            ((MenuScript)GetComponent(typeof(MenuScript))).enabled = true;
-            ((CreateCostumMapScript)GetComponent(typeof(CreateCostumMapScript))).enabled = false;
+            GetComponent<MenuScript>().enabled = true;
+            GetComponent<CreateCostumMapScript>().enabled = false;
             ChangeLightColor(0);
         }
         if (Stage == 2) 
@@ -588,7 +588,7 @@ public partial class CreateCostumMapScript : MonoBehaviour
     
     public virtual void ChangeLightColor(int val) 
     {
-        ((Light)GameObject.Find("Directional light").GetComponent(typeof(Light))).color = LightColors[val];
+        GameObject.Find("Directional light").GetComponent<Light>().color = LightColors[val];
     }
     
     public virtual void DeleteRamp() 
@@ -596,7 +596,7 @@ public partial class CreateCostumMapScript : MonoBehaviour
         if (InstRamp != null) 
         {
             // The start marker (tag "Respawn") is never deleted: it is let go where it is held.
-            if (InstRamp.tag.Equals("Respawn")) UnityEngine.Object.Destroy((TriggerColRamp)InstRamp.GetComponent(typeof(TriggerColRamp)));
+            if (InstRamp.tag.Equals("Respawn")) UnityEngine.Object.Destroy(InstRamp.GetComponent<TriggerColRamp>());
             else UnityEngine.Object.Destroy(InstRamp);
             InstRamp = null;
         }
@@ -628,7 +628,7 @@ public partial class CreateCostumMapScript : MonoBehaviour
     {
         // The TriggerColRamp added in ReselectRamp is removed first; InstRamp must not be null
         // here.
-        UnityEngine.Object.Destroy((TriggerColRamp)InstRamp.GetComponent(typeof(TriggerColRamp)));
+        UnityEngine.Object.Destroy(InstRamp.GetComponent<TriggerColRamp>());
         InstRamp = null;
         ShownRamp = 0;
         Change = 0;
@@ -716,15 +716,15 @@ public partial class CreateCostumMapScript : MonoBehaviour
     
     public virtual void GUIFirstMenu() 
     {
-        ((MenuScript)GetComponent(typeof(MenuScript))).GUIConstantFrame("Custom Map");
+        GetComponent<MenuScript>().GUIConstantFrame("Custom Map");
         if (ShowYesNoBox) GUI.enabled = false;
         if (GUI.Button(new Rect(Screen.width * 0.87f, Screen.height * 0.1f, Screen.height * 0.1f, Screen.height * 0.1f), GUIScript.Singleton.YellowClose, GUIStyle.none)) 
         {
             transform.position = StartPos;
             transform.eulerAngles = StartEul;
             ChangeLightColor(0);
-            ((MenuScript)GetComponent(typeof(MenuScript))).enabled = true;
-            ((CreateCostumMapScript)GetComponent(typeof(CreateCostumMapScript))).enabled = false;
+            GetComponent<MenuScript>().enabled = true;
+            GetComponent<CreateCostumMapScript>().enabled = false;
         }
         ShowMapList();
         // Play and the later Edit and Delete buttons are disabled when no map is saved, so
@@ -739,20 +739,20 @@ public partial class CreateCostumMapScript : MonoBehaviour
             GameObject gameObject = new GameObject();
             gameObject.name = "CustomMap";
             gameObject.AddComponent(typeof(CreateCostumMapScript));
-            ((CreateCostumMapScript)gameObject.GetComponent(typeof(CreateCostumMapScript))).SpawnPlayableOnStart = true;
-            ((CreateCostumMapScript)gameObject.GetComponent(typeof(CreateCostumMapScript))).LoadForPlay = PickedLoad;
-            ((CreateCostumMapScript)gameObject.GetComponent(typeof(CreateCostumMapScript))).LightColors = LightColors;
-            ((CreateCostumMapScript)gameObject.GetComponent(typeof(CreateCostumMapScript))).SkyboxMaterials = SkyboxMaterials;
-            ((CreateCostumMapScript)gameObject.GetComponent(typeof(CreateCostumMapScript))).Terrains = Terrains;
-            ((CreateCostumMapScript)gameObject.GetComponent(typeof(CreateCostumMapScript))).Parks = Parks;
-            ((CreateCostumMapScript)gameObject.GetComponent(typeof(CreateCostumMapScript))).ParksIndoor = ParksIndoor;
-            ((CreateCostumMapScript)gameObject.GetComponent(typeof(CreateCostumMapScript))).Ramps = Ramps;
-            ((CreateCostumMapScript)gameObject.GetComponent(typeof(CreateCostumMapScript))).Ramp1Mat = Ramp1Mat;
-            ((CreateCostumMapScript)gameObject.GetComponent(typeof(CreateCostumMapScript))).Ramp2Mat = Ramp2Mat;
-            ((CreateCostumMapScript)gameObject.GetComponent(typeof(CreateCostumMapScript))).RampTextures = RampTextures;
+            gameObject.GetComponent<CreateCostumMapScript>().SpawnPlayableOnStart = true;
+            gameObject.GetComponent<CreateCostumMapScript>().LoadForPlay = PickedLoad;
+            gameObject.GetComponent<CreateCostumMapScript>().LightColors = LightColors;
+            gameObject.GetComponent<CreateCostumMapScript>().SkyboxMaterials = SkyboxMaterials;
+            gameObject.GetComponent<CreateCostumMapScript>().Terrains = Terrains;
+            gameObject.GetComponent<CreateCostumMapScript>().Parks = Parks;
+            gameObject.GetComponent<CreateCostumMapScript>().ParksIndoor = ParksIndoor;
+            gameObject.GetComponent<CreateCostumMapScript>().Ramps = Ramps;
+            gameObject.GetComponent<CreateCostumMapScript>().Ramp1Mat = Ramp1Mat;
+            gameObject.GetComponent<CreateCostumMapScript>().Ramp2Mat = Ramp2Mat;
+            gameObject.GetComponent<CreateCostumMapScript>().RampTextures = RampTextures;
             UnityEngine.Object.DontDestroyOnLoad(gameObject);
-            ((MenuScript)GetComponent(typeof(MenuScript))).enabled = true;
-            ((MenuScript)GetComponent(typeof(MenuScript))).LoadMap(4);
+            GetComponent<MenuScript>().enabled = true;
+            GetComponent<MenuScript>().LoadMap(4);
         }
         if (!ShowYesNoBox) GUI.enabled = true;
         ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);

@@ -10,13 +10,13 @@ public partial class MenuScript : MonoBehaviour
     {
         // Enables the GUI again in case the menu drawn underneath left it disabled.
         GUI.enabled = true;
-        GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), GUIScript.Singleton.GrayOverlay);
+        GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), GUIScript.Singleton.GrayOverlay);
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.025f);
-        GUI.Box(new Rect((float)Screen.width * 0.35f, (float)Screen.height * 0.3f, (float)Screen.width * 0.3f, (float)Screen.height * 0.5f), string.Empty);
+        GUI.Box(new Rect(Screen.width * 0.35f, Screen.height * 0.3f, Screen.width * 0.3f, Screen.height * 0.5f), string.Empty);
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
         // The close button sits above the box's top edge at 0.27 of the screen height. Pressing it
         // only clears ShowBuy, so the box disappears from the next frame on.
-        if (GUI.Button(new Rect((float)Screen.width * 0.62f, (float)Screen.height * 0.27f, (float)Screen.height * 0.09f, (float)Screen.height * 0.09f), GUIScript.Singleton.BlackClose, GUIStyle.none))
+        if (GUI.Button(new Rect(Screen.width * 0.62f, Screen.height * 0.27f, Screen.height * 0.09f, Screen.height * 0.09f), GUIScript.Singleton.BlackClose, GUIStyle.none))
         {
             this.ShowBuy = 0;
         }
@@ -38,7 +38,7 @@ public partial class MenuScript : MonoBehaviour
             else
             {
                 this.ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.035f);
-                GUI.Label(new Rect((float)Screen.width * 0.35f, (float)Screen.height * 0.32f, (float)Screen.width * 0.3f, (float)Screen.height * 0.41f), "Confirm");
+                GUI.Label(new Rect(Screen.width * 0.35f, Screen.height * 0.32f, Screen.width * 0.3f, Screen.height * 0.41f), "Confirm");
                 // "kkk" is a placeholder that each purchase kind below swaps for its own noun.
                 // Kinds 220 and any code without a branch here keep or replace the whole sentence
                 // instead.
@@ -69,7 +69,7 @@ public partial class MenuScript : MonoBehaviour
                 }
                 if (this.ShowBuy == 20)
                 {
-                    str = str.Replace("kkk", "this " + ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).AllBikeParts.BikeParts[this.CurrentClothesPlace].TypeName);
+                    str = str.Replace("kkk", "this " + this.GetComponent<CustomizationScript>().AllBikeParts.BikeParts[this.CurrentClothesPlace].TypeName);
                 }
                 if (this.ShowBuy == 220)
                 {
@@ -77,11 +77,11 @@ public partial class MenuScript : MonoBehaviour
                     str = "Are you sure you want paint this bike part for " + this.AboutToBuyPrice + " dollars?";
                 }
                 this.ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.025f);
-                GUI.Label(new Rect((float)Screen.width * 0.37f, (float)Screen.height * 0.49f, (float)Screen.width * 0.26f, (float)Screen.height * 0.41f), str);
+                GUI.Label(new Rect(Screen.width * 0.37f, Screen.height * 0.49f, Screen.width * 0.26f, Screen.height * 0.41f), str);
                 this.ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
                 // Every branch below subtracts AboutToBuyPrice, so that price must be set before
                 // ShowBuy is set to open this box.
-                if (GUI.Button(new Rect((float)Screen.width * 0.405f, (float)Screen.height * 0.68f, (float)Screen.width * 0.19f, (float)Screen.height * 0.08f), "Yes"))
+                if (GUI.Button(new Rect(Screen.width * 0.405f, Screen.height * 0.68f, Screen.width * 0.19f, Screen.height * 0.08f), "Yes"))
                 {
                     if (this.ShowBuy == 1)
                     {
@@ -90,7 +90,7 @@ public partial class MenuScript : MonoBehaviour
                         // Appending the id again on a repeat purchase would store a duplicate
                         // entry.
                         SaveScript.Singleton.TempData.AllSavedCharacters[0].BoughtClothing[this.CurrentClothesPlace] = (SaveScript.Singleton.TempData.AllSavedCharacters[0].BoughtClothing[this.CurrentClothesPlace] + (this.AboutToBuy + ";"));
-                        ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).SaveAppearance();
+                        this.GetComponent<CustomizationScript>().SaveAppearance();
                         // The owned lists and the shown-item state are rebuilt after the purchase,
                         // so the menu reflects the new item at once.
                         this.LoadBoughtClothing(this.CurrentClothesPlace, this.CurrentClothesKind);
@@ -103,7 +103,7 @@ public partial class MenuScript : MonoBehaviour
                         // Accessories are listed by accessory kind (CurrentClothesKind), while
                         // clothing is listed by place.
                         SaveScript.Singleton.TempData.AllSavedCharacters[0].BoughtAccessories[this.CurrentClothesKind] = (SaveScript.Singleton.TempData.AllSavedCharacters[0].BoughtAccessories[this.CurrentClothesKind] + (this.AboutToBuy + ";"));
-                        ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).SaveAppearance();
+                        this.GetComponent<CustomizationScript>().SaveAppearance();
                         this.LoadBoughtClothing(this.CurrentClothesPlace, this.CurrentClothesKind);
                         this.CheckIfOwned();
                         this.GetOwnedShownNumber();
@@ -113,7 +113,7 @@ public partial class MenuScript : MonoBehaviour
                     if (this.ShowBuy == 3 || this.ShowBuy == 4)
                     {
                         SaveScript.Singleton.TempData.AllSavedCharacters[0].Money = SaveScript.Singleton.TempData.AllSavedCharacters[0].Money - this.AboutToBuyPrice;
-                        ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).SaveAppearance();
+                        this.GetComponent<CustomizationScript>().SaveAppearance();
                     }
                     if (this.ShowBuy == 10)
                     {
@@ -146,8 +146,8 @@ public partial class MenuScript : MonoBehaviour
                         // The shown item is marked as owned in the local cache as well, so the
                         // menu does not have to reparse the saved list.
                         this.IsThisBought[this.CurrentShownItem] = true;
-                        ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).ChangeBikePart(this.CurrentClothesPlace, this.CurrentShownItem);
-                        ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).SaveAppearance();
+                        this.GetComponent<CustomizationScript>().ChangeBikePart(this.CurrentClothesPlace, this.CurrentShownItem);
+                        this.GetComponent<CustomizationScript>().SaveAppearance();
                     }
                     if (this.ShowBuy == 220)
                     {
@@ -208,30 +208,30 @@ public partial class MenuScript : MonoBehaviour
     public virtual void ShowDifferentAccessoriesTypes()
     {
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.025f);
-        GUI.Box(new Rect((float)Screen.width * 0.61f, (float)Screen.height * 0.25f, (float)Screen.width * 0.32f, (float)Screen.height * 0.6f), string.Empty);
+        GUI.Box(new Rect(Screen.width * 0.61f, Screen.height * 0.25f, Screen.width * 0.32f, Screen.height * 0.6f), string.Empty);
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
-        if (GUI.Button(new Rect((float)Screen.width * 0.77f - (float)Screen.height * 0.04f, (float)Screen.height * 0.25f, (float)Screen.height * 0.08f, (float)Screen.height * 0.08f), GUIScript.Singleton.WhiteUp, GUIStyle.none) && this.UpgradeLine > 0)
+        if (GUI.Button(new Rect(Screen.width * 0.77f - Screen.height * 0.04f, Screen.height * 0.25f, Screen.height * 0.08f, Screen.height * 0.08f), GUIScript.Singleton.WhiteUp, GUIStyle.none) && this.UpgradeLine > 0)
         {
             this.UpgradeLine--;
         }
         // Scrolling stops once the last five entries are shown, so the list never scrolls past its
         // end. If there are fewer than five entries, scrolling down is never allowed.
-        if (GUI.Button(new Rect((float)Screen.width * 0.77f - (float)Screen.height * 0.04f, (float)Screen.height * 0.77f, (float)Screen.height * 0.08f, (float)Screen.height * 0.08f), GUIScript.Singleton.WhiteDown, GUIStyle.none) && this.UpgradeLine < ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).AllAppearanceGender[this.Gender].AccessoriesPlaces.Length - 5)
+        if (GUI.Button(new Rect(Screen.width * 0.77f - Screen.height * 0.04f, Screen.height * 0.77f, Screen.height * 0.08f, Screen.height * 0.08f), GUIScript.Singleton.WhiteDown, GUIStyle.none) && this.UpgradeLine < this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].AccessoriesPlaces.Length - 5)
         {
             this.UpgradeLine++;
         }
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.025f);
-        float num = (float)Screen.height * 0.33f;
+        float num = Screen.height * 0.33f;
         int i;
         // Five rows are shown starting at UpgradeLine. The break handles a list shorter than the
         // window.
         for (i = this.UpgradeLine; i < this.UpgradeLine + 5; i++)
         {
-            if (i >= ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).AllAppearanceGender[this.Gender].AccessoriesPlaces.Length)
+            if (i >= this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].AccessoriesPlaces.Length)
             {
                 break;
             }
-            if (GUI.Button(new Rect((float)Screen.width * 0.63f, num, (float)Screen.width * 0.28f, (float)Screen.height * 0.08f), ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).AllAppearanceGender[this.Gender].AccessoriesPlaces[i].Name))
+            if (GUI.Button(new Rect(Screen.width * 0.63f, num, Screen.width * 0.28f, Screen.height * 0.08f), this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].AccessoriesPlaces[i].Name))
             {
                 this.CurrentClothesKind = i;
                 // Place 4 is the place used for accessories throughout the clothing purchase code.
@@ -281,7 +281,7 @@ public partial class MenuScript : MonoBehaviour
                         }
                 }
             }
-            num += (float)Screen.height * 0.08f;
+            num += Screen.height * 0.08f;
         }
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
     }
@@ -289,20 +289,20 @@ public partial class MenuScript : MonoBehaviour
     public virtual void ShowHairKinds()
     {
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.025f);
-        GUI.Box(new Rect((float)Screen.width * 0.61f, (float)Screen.height * 0.25f, (float)Screen.width * 0.32f, (float)Screen.height * 0.6f), string.Empty);
+        GUI.Box(new Rect(Screen.width * 0.61f, Screen.height * 0.25f, Screen.width * 0.32f, Screen.height * 0.6f), string.Empty);
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
-        if (GUI.Button(new Rect((float)Screen.width * 0.77f - (float)Screen.height * 0.04f, (float)Screen.height * 0.25f, (float)Screen.height * 0.08f, (float)Screen.height * 0.08f), GUIScript.Singleton.WhiteUp, GUIStyle.none) && this.UpgradeLine > 0)
+        if (GUI.Button(new Rect(Screen.width * 0.77f - Screen.height * 0.04f, Screen.height * 0.25f, Screen.height * 0.08f, Screen.height * 0.08f), GUIScript.Singleton.WhiteUp, GUIStyle.none) && this.UpgradeLine > 0)
         {
             this.UpgradeLine--;
         }
-        if (GUI.Button(new Rect((float)Screen.width * 0.77f - (float)Screen.height * 0.04f, (float)Screen.height * 0.77f, (float)Screen.height * 0.08f, (float)Screen.height * 0.08f), GUIScript.Singleton.WhiteDown, GUIStyle.none) && this.UpgradeLine < ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).AllAppearanceGender[this.Gender].HairCut.Length - 5)
+        if (GUI.Button(new Rect(Screen.width * 0.77f - Screen.height * 0.04f, Screen.height * 0.77f, Screen.height * 0.08f, Screen.height * 0.08f), GUIScript.Singleton.WhiteDown, GUIStyle.none) && this.UpgradeLine < this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].HairCut.Length - 5)
         {
             this.UpgradeLine++;
         }
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.022f);
-        float num = (float)Screen.height * 0.33f;
+        float num = Screen.height * 0.33f;
         // The length is read once, before the loop, and used for the bound check in each row.
-        int length = ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).AllAppearanceGender[this.Gender].HairCut.Length;
+        int length = this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].HairCut.Length;
         int num2;
         for (num2 = this.UpgradeLine; num2 < this.UpgradeLine + 5; num2++)
         {
@@ -317,9 +317,9 @@ public partial class MenuScript : MonoBehaviour
                 this.ChangeSkin(GUIScript.Singleton.MyGUISkin4, 0.022f);
             }
             GUI.skin.button.alignment = TextAnchor.MiddleLeft;
-            if (GUI.Button(new Rect((float)Screen.width * 0.63f, num, (float)Screen.width * 0.28f, (float)Screen.height * 0.08f), ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).AllAppearanceGender[this.Gender].HairCut[num2].Name))
+            if (GUI.Button(new Rect(Screen.width * 0.63f, num, Screen.width * 0.28f, Screen.height * 0.08f), this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].HairCut[num2].Name))
             {
-                ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).ChangeHairCut(num2);
+                this.GetComponent<CustomizationScript>().ChangeHairCut(num2);
                 this.CurrentShownItem = num2;
             }
             // Every cut except the equipped one shows its price with a money icon. The equipped
@@ -329,27 +329,27 @@ public partial class MenuScript : MonoBehaviour
                 if (this.CurrentShownItem == num2)
                 {
                     this.ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
-                    GUI.DrawTexture(new Rect((float)Screen.width * 0.92f - (float)Screen.height * 0.073f, num + (float)Screen.height * 0.01f, (float)Screen.height * 0.06f, (float)Screen.height * 0.06f), GUIScript.Singleton.YellowMoneyIcon);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.92f - Screen.height * 0.073f, num + Screen.height * 0.01f, Screen.height * 0.06f, Screen.height * 0.06f), GUIScript.Singleton.YellowMoneyIcon);
                 }
                 else
                 {
-                    GUI.DrawTexture(new Rect((float)Screen.width * 0.92f - (float)Screen.height * 0.073f, num + (float)Screen.height * 0.01f, (float)Screen.height * 0.06f, (float)Screen.height * 0.06f), GUIScript.Singleton.WhiteMoneyIcon);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.92f - Screen.height * 0.073f, num + Screen.height * 0.01f, Screen.height * 0.06f, Screen.height * 0.06f), GUIScript.Singleton.WhiteMoneyIcon);
                 }
-                GUI.Label(new Rect((float)Screen.width * 0.8f, num + (float)Screen.height * 0.02f, (float)Screen.width * 0.1f, (float)Screen.height * 0.08f), ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).AllAppearanceGender[this.Gender].HairCut[num2].Price.ToString());
+                GUI.Label(new Rect(Screen.width * 0.8f, num + Screen.height * 0.02f, Screen.width * 0.1f, Screen.height * 0.08f), this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].HairCut[num2].Price.ToString());
             }
             else
             {
                 if (this.CurrentShownItem == num2)
                 {
-                    GUI.DrawTexture(new Rect((float)Screen.width * 0.92f - (float)Screen.height * 0.073f, num + (float)Screen.height * 0.01f, (float)Screen.height * 0.06f, (float)Screen.height * 0.06f), GUIScript.Singleton.YellowCheck);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.92f - Screen.height * 0.073f, num + Screen.height * 0.01f, Screen.height * 0.06f, Screen.height * 0.06f), GUIScript.Singleton.YellowCheck);
                 }
                 else
                 {
-                    GUI.DrawTexture(new Rect((float)Screen.width * 0.92f - (float)Screen.height * 0.073f, num + (float)Screen.height * 0.01f, (float)Screen.height * 0.06f, (float)Screen.height * 0.06f), GUIScript.Singleton.WhiteCheck);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.92f - Screen.height * 0.073f, num + Screen.height * 0.01f, Screen.height * 0.06f, Screen.height * 0.06f), GUIScript.Singleton.WhiteCheck);
                 }
             }
             this.ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.022f);
-            num += (float)Screen.height * 0.08f;
+            num += Screen.height * 0.08f;
         }
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin2, 0.025f);
         string text = "Buy";
@@ -366,13 +366,13 @@ public partial class MenuScript : MonoBehaviour
             }
             else
             {
-                if (SaveScript.Singleton.TempData.AllSavedCharacters[0].Money < ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).AllAppearanceGender[this.Gender].HairCut[this.CurrentShownItem].Price)
+                if (SaveScript.Singleton.TempData.AllSavedCharacters[0].Money < this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].HairCut[this.CurrentShownItem].Price)
                 {
                     flag = false;
                     this.ChangeSkin(GUIScript.Singleton.MyGUISkin6, 0.025f);
                 }
             }
-            if (GUI.Button(new Rect((float)Screen.width * 0.755f, (float)Screen.height * 0.87f, (float)Screen.width * 0.115f, (float)Screen.height * 0.08f), text))
+            if (GUI.Button(new Rect(Screen.width * 0.755f, Screen.height * 0.87f, Screen.width * 0.115f, Screen.height * 0.08f), text))
             {
                 if (text == "Buy")
                 {
@@ -380,13 +380,13 @@ public partial class MenuScript : MonoBehaviour
                     // makes that press do nothing.
                     if (flag)
                     {
-                        this.AboutToBuyPrice = ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).AllAppearanceGender[this.Gender].HairCut[this.CurrentShownItem].Price;
+                        this.AboutToBuyPrice = this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].HairCut[this.CurrentShownItem].Price;
                         this.ShowBuy = 3;
                     }
                 }
                 else
                 {
-                    ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).SaveAppearance();
+                    this.GetComponent<CustomizationScript>().SaveAppearance();
                 }
             }
         }
@@ -399,63 +399,63 @@ public partial class MenuScript : MonoBehaviour
 
     public virtual void ShowHairColors()
     {
-        GUI.Box(new Rect((float)Screen.width * 0.45f, (float)Screen.height * 0.3f, (float)Screen.width * 0.52f, (float)Screen.height * 0.45f), string.Empty);
+        GUI.Box(new Rect(Screen.width * 0.45f, Screen.height * 0.3f, Screen.width * 0.52f, Screen.height * 0.45f), string.Empty);
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.035f);
         // CurrentShownItem must already be a valid hair colour index when this menu opens, because
         // the price is looked up before any arrow press wraps it.
-        int num = ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).HairColorPrices[this.CurrentShownItem];
-        GUI.Label(new Rect((float)Screen.width * 0.5f, (float)Screen.height * 0.35f, (float)Screen.width * 0.45f, (float)Screen.height * 0.2f), "Change hair color");
+        int num = this.GetComponent<CustomizationScript>().HairColorPrices[this.CurrentShownItem];
+        GUI.Label(new Rect(Screen.width * 0.5f, Screen.height * 0.35f, Screen.width * 0.45f, Screen.height * 0.2f), "Change hair color");
         // RepeatButton fires on every frame while held, so the 0.2-second gap limits the selection
         // to five steps per second.
-        if (GUI.RepeatButton(new Rect((float)Screen.width * 0.45f, (float)Screen.height * 0.5f, (float)Screen.width * 0.05f, (float)Screen.width * 0.05f), GUIScript.Singleton.WhiteSmallerThan, GUIStyle.none) && !(Time.time <= this.LastChangeTime + 0.2f))
+        if (GUI.RepeatButton(new Rect(Screen.width * 0.45f, Screen.height * 0.5f, Screen.width * 0.05f, Screen.width * 0.05f), GUIScript.Singleton.WhiteSmallerThan, GUIStyle.none) && !(Time.time <= this.LastChangeTime + 0.2f))
         {
             this.LastChangeTime = Time.time;
             this.CurrentShownItem--;
             // Stepping wraps around both ends of the colour list.
             if (this.CurrentShownItem < 0)
             {
-                this.CurrentShownItem = ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).AllHairColorTextures.Length - 1;
+                this.CurrentShownItem = this.GetComponent<CustomizationScript>().AllHairColorTextures.Length - 1;
             }
-            ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).ChangeHairColor(this.CurrentShownItem);
+            this.GetComponent<CustomizationScript>().ChangeHairColor(this.CurrentShownItem);
         }
-        if (GUI.RepeatButton(new Rect((float)Screen.width * 0.92f, (float)Screen.height * 0.5f, (float)Screen.width * 0.05f, (float)Screen.width * 0.05f), GUIScript.Singleton.WhiteBiggerThan, GUIStyle.none) && !(Time.time <= this.LastChangeTime + 0.2f))
+        if (GUI.RepeatButton(new Rect(Screen.width * 0.92f, Screen.height * 0.5f, Screen.width * 0.05f, Screen.width * 0.05f), GUIScript.Singleton.WhiteBiggerThan, GUIStyle.none) && !(Time.time <= this.LastChangeTime + 0.2f))
         {
             this.LastChangeTime = Time.time;
             this.CurrentShownItem++;
-            if (this.CurrentShownItem >= ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).AllHairColorTextures.Length)
+            if (this.CurrentShownItem >= this.GetComponent<CustomizationScript>().AllHairColorTextures.Length)
             {
                 this.CurrentShownItem = 0;
             }
-            ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).ChangeHairColor(this.CurrentShownItem);
+            this.GetComponent<CustomizationScript>().ChangeHairColor(this.CurrentShownItem);
         }
-        GUI.DrawTexture(new Rect((float)Screen.width * 0.68071f, (float)Screen.height * 0.5f - (float)Screen.width * 0.005f, (float)Screen.width * 0.05857f, (float)Screen.width * 0.05857f), ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).AllColorTextures[0]);
-        float num2 = (float)Screen.width * 0.51f;
+        GUI.DrawTexture(new Rect(Screen.width * 0.68071f, Screen.height * 0.5f - Screen.width * 0.005f, Screen.width * 0.05857f, Screen.width * 0.05857f), this.GetComponent<CustomizationScript>().AllColorTextures[0]);
+        float num2 = Screen.width * 0.51f;
         // Seven swatches are drawn, centred on the current colour, from three before it to three
         // after it, wrapping around the list. The wrap adds or subtracts the length only once, so
         // it is correct only when the list holds at least three colours. For example, with 10
         // colours and current index 1, the swatches show indices 8, 9, 0, 1, 2, 3 and 4.
         for (int i = 0; i < 7; i++)
         {
-            float num3 = (float)Screen.width * 0.04857f;
+            float num3 = Screen.width * 0.04857f;
             int num4 = this.CurrentShownItem + i - 3;
-            if (num4 >= ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).AllHairColorTextures.Length)
+            if (num4 >= this.GetComponent<CustomizationScript>().AllHairColorTextures.Length)
             {
-                num4 -= ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).AllHairColorTextures.Length;
+                num4 -= this.GetComponent<CustomizationScript>().AllHairColorTextures.Length;
             }
             else
             {
                 if (num4 < 0)
                 {
-                    num4 += ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).AllHairColorTextures.Length;
+                    num4 += this.GetComponent<CustomizationScript>().AllHairColorTextures.Length;
                 }
             }
-            if (GUI.Button(new Rect(num2, (float)Screen.height * 0.5f, num3, num3), string.Empty, GUIStyle.none))
+            if (GUI.Button(new Rect(num2, Screen.height * 0.5f, num3, num3), string.Empty, GUIStyle.none))
             {
                 this.CurrentShownItem = num4;
-                ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).ChangeHairColor(this.CurrentShownItem);
+                this.GetComponent<CustomizationScript>().ChangeHairColor(this.CurrentShownItem);
             }
-            GUI.DrawTexture(new Rect(num2, (float)Screen.height * 0.5f, num3, num3), ((CustomizationScript)this.GetComponent(typeof(CustomizationScript))).AllHairColorTextures[num4]);
-            num2 += num3 + (float)Screen.width * 0.01f;
+            GUI.DrawTexture(new Rect(num2, Screen.height * 0.5f, num3, num3), this.GetComponent<CustomizationScript>().AllHairColorTextures[num4]);
+            num2 += num3 + Screen.width * 0.01f;
         }
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin2, 0.025f);
@@ -466,7 +466,7 @@ public partial class MenuScript : MonoBehaviour
             this.ChangeSkin(GUIScript.Singleton.MyGUISkin6, 0.025f);
             GUI.enabled = false;
         }
-        if (GUI.Button(new Rect((float)Screen.width * 0.755f, (float)Screen.height * 0.87f, (float)Screen.width * 0.115f, (float)Screen.height * 0.08f), "Color"))
+        if (GUI.Button(new Rect(Screen.width * 0.755f, Screen.height * 0.87f, Screen.width * 0.115f, Screen.height * 0.08f), "Color"))
         {
             this.AboutToBuyPrice = num;
             this.ShowBuy = 4;

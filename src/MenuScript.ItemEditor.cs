@@ -17,9 +17,9 @@ public partial class MenuScript : MonoBehaviour
 
         ClothesKindClass nowClothesKind;
         if (CurrentClothesPlace != 4)
-            nowClothesKind = ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllAppearanceGender[Gender].ClothesPlaces[CurrentClothesPlace].ClothesKinds[CurrentClothesKind];
+            nowClothesKind = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].ClothesPlaces[CurrentClothesPlace].ClothesKinds[CurrentClothesKind];
         else
-            nowClothesKind = ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllAppearanceGender[Gender].AccessoriesPlaces[CurrentClothesKind];
+            nowClothesKind = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].AccessoriesPlaces[CurrentClothesKind];
 
         if (CurrentColorString == String.Empty)
             Debug.Log("Current color is nothing, thats a problem");
@@ -50,10 +50,10 @@ public partial class MenuScript : MonoBehaviour
 
             int typeLength;
             if (CurrentClothesPlace != 4)
-                typeLength = ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllAppearanceGender[Gender].ClothesPlaces[CurrentClothesPlace].ClothesKinds[CurrentClothesKind].TextureTypes.Length;
+                typeLength = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].ClothesPlaces[CurrentClothesPlace].ClothesKinds[CurrentClothesKind].TextureTypes.Length;
             else
             {
-                typeLength = ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllAppearanceGender[Gender].AccessoriesPlaces[CurrentClothesKind].TextureTypes.Length;
+                typeLength = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].AccessoriesPlaces[CurrentClothesKind].TextureTypes.Length;
                 // For accessories, index 0 of TextureTypes is not offered in the type picker (the
                 // wrap below starts at 1, and Unequip sets it to 0), so one fewer type counts
                 // toward showing the picker.
@@ -104,28 +104,28 @@ public partial class MenuScript : MonoBehaviour
                     {
                         int pizza;
                         if (CurrentClothesPlace != 4)
-                            pizza = ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllAppearanceGender[Gender].ClothesPlaces[CurrentClothesPlace].ClothesKinds[CurrentClothesKind].TextureTypes.Length - 1;
+                            pizza = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].ClothesPlaces[CurrentClothesPlace].ClothesKinds[CurrentClothesKind].TextureTypes.Length - 1;
                         else
-                            pizza = ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllAppearanceGender[Gender].AccessoriesPlaces[CurrentClothesKind].TextureTypes.Length - 1;
+                            pizza = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].AccessoriesPlaces[CurrentClothesKind].TextureTypes.Length - 1;
 
                         CurrentShownItem = pizza;
                     }
                     else
                         CurrentShownItem -= 1;
 
-                    ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ChangeItem(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem);
+                    GetComponent<CustomizationScript>().ChangeItem(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem);
                     // Material count and default colours depend on the newly shown type, so they
                     // are refreshed before the colour string is applied to it.
                     GetAmountOfMaterials();
                     GetStandardColors();
 
-                    ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
+                    GetComponent<CustomizationScript>().ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
 
                     // A type change always resets the logo to the first one, since the new type
                     // may not allow a logo.
                     CurrentLogo = 0;
 
-                    ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ChangeLogo(CurrentClothesPlace, CurrentLogo);
+                    GetComponent<CustomizationScript>().ChangeLogo(CurrentClothesPlace, CurrentLogo);
 
                     CheckIfOwned();
                     // Returns early because the layout values computed this frame belong to the
@@ -136,9 +136,9 @@ public partial class MenuScript : MonoBehaviour
                 {
                     int pizza;
                     if (CurrentClothesPlace != 4)
-                        pizza = ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllAppearanceGender[Gender].ClothesPlaces[CurrentClothesPlace].ClothesKinds[CurrentClothesKind].TextureTypes.Length - 1;
+                        pizza = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].ClothesPlaces[CurrentClothesPlace].ClothesKinds[CurrentClothesKind].TextureTypes.Length - 1;
                     else
-                        pizza = ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllAppearanceGender[Gender].AccessoriesPlaces[CurrentClothesKind].TextureTypes.Length - 1;
+                        pizza = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].AccessoriesPlaces[CurrentClothesKind].TextureTypes.Length - 1;
 
                     // Wraps forwards from the last type back to the lowest selectable one (1 for
                     // accessories, 0 for clothes).
@@ -153,15 +153,15 @@ public partial class MenuScript : MonoBehaviour
                         CurrentShownItem = hi;
                     }
 
-                    ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ChangeItem(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem);
+                    GetComponent<CustomizationScript>().ChangeItem(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem);
                     GetAmountOfMaterials();
                     GetStandardColors();
 
-                    ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
+                    GetComponent<CustomizationScript>().ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
 
                     CurrentLogo = 0;
 
-                    ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ChangeLogo(CurrentClothesPlace, CurrentLogo);
+                    GetComponent<CustomizationScript>().ChangeLogo(CurrentClothesPlace, CurrentLogo);
 
                     CheckIfOwned();
                     return;
@@ -175,9 +175,9 @@ public partial class MenuScript : MonoBehaviour
             else
             {
                 if (CurrentClothesPlace != 4)
-                    price = ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllAppearanceGender[Gender].ClothesPlaces[CurrentClothesPlace].ClothesKinds[CurrentClothesKind].Price;
+                    price = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].ClothesPlaces[CurrentClothesPlace].ClothesKinds[CurrentClothesKind].Price;
                 else
-                    price = ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllAppearanceGender[Gender].AccessoriesPlaces[CurrentClothesKind].Price;
+                    price = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].AccessoriesPlaces[CurrentClothesKind].Price;
             }
 
             ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.03f);
@@ -197,10 +197,10 @@ public partial class MenuScript : MonoBehaviour
                     // Adding the palette length once wraps -1 to the last colour; a single step
                     // can never go further below zero.
                     if (nowColors[i] < 0)
-                        nowColors[i] += ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllColorTextures.Length;
+                        nowColors[i] += GetComponent<CustomizationScript>().AllColorTextures.Length;
 
                     ChangeColorString(i, nowColors[i]);
-                    ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
+                    GetComponent<CustomizationScript>().ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
 
                     CheckIfOwned();
                     // Returns so the rest of this frame is not drawn with the old colour indices.
@@ -212,11 +212,11 @@ public partial class MenuScript : MonoBehaviour
                     LastChangeTime = Time.time;
                     nowColors[i]++;
 
-                    if (nowColors[i] >= ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllColorTextures.Length)
-                        nowColors[i] -= ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllColorTextures.Length;
+                    if (nowColors[i] >= GetComponent<CustomizationScript>().AllColorTextures.Length)
+                        nowColors[i] -= GetComponent<CustomizationScript>().AllColorTextures.Length;
 
                     ChangeColorString(i, nowColors[i]);
-                    ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
+                    GetComponent<CustomizationScript>().ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
 
                     CheckIfOwned();
                     return;
@@ -224,7 +224,7 @@ public partial class MenuScript : MonoBehaviour
 
                 // Frame texture drawn behind the centre swatch (ia = 3) to mark the current
                 // colour.
-                GUI.DrawTexture(new Rect(Screen.width * 0.68071f, spacey - Screen.width * 0.005f, Screen.width * 0.05857f, Screen.width * 0.05857f), ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllColorTextures[0]);
+                GUI.DrawTexture(new Rect(Screen.width * 0.68071f, spacey - Screen.width * 0.005f, Screen.width * 0.05857f, Screen.width * 0.05857f), GetComponent<CustomizationScript>().AllColorTextures[0]);
 
                 float curx = Screen.width * 0.51f;
 
@@ -237,10 +237,10 @@ public partial class MenuScript : MonoBehaviour
                     // entries; e.g. with 10 colours and current 1, ia = 0 gives -2, which becomes
                     // 8.
                     int who = nowColors[i] + ia - 3;
-                    if (who >= ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllColorTextures.Length)
-                        who -= ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllColorTextures.Length;
+                    if (who >= GetComponent<CustomizationScript>().AllColorTextures.Length)
+                        who -= GetComponent<CustomizationScript>().AllColorTextures.Length;
                     else if (who < 0)
-                        who += ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllColorTextures.Length;
+                        who += GetComponent<CustomizationScript>().AllColorTextures.Length;
 
                     if (GUI.Button(new Rect(curx, spacey, curdim, curdim), string.Empty, GUIStyle.none))
                     {
@@ -248,12 +248,12 @@ public partial class MenuScript : MonoBehaviour
                         // unlike the arrows.
                         nowColors[i] = who;
                         ChangeColorString(i, nowColors[i]);
-                        ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
+                        GetComponent<CustomizationScript>().ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
 
                         CheckIfOwned();
                     }
 
-                    GUI.DrawTexture(new Rect(curx, spacey, curdim, curdim), ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllColorTextures[who]);
+                    GUI.DrawTexture(new Rect(curx, spacey, curdim, curdim), GetComponent<CustomizationScript>().AllColorTextures[who]);
 
                     curx += curdim + Screen.width * 0.01f;
                 }
@@ -272,9 +272,9 @@ public partial class MenuScript : MonoBehaviour
                     CurrentLogo--;
 
                     if (CurrentLogo < 0)
-                        CurrentLogo = ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ShirtLogos.Length - 1;
+                        CurrentLogo = GetComponent<CustomizationScript>().ShirtLogos.Length - 1;
 
-                    ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ChangeLogo(CurrentClothesPlace, CurrentLogo);
+                    GetComponent<CustomizationScript>().ChangeLogo(CurrentClothesPlace, CurrentLogo);
 
                     CheckIfOwned();
                 }
@@ -286,15 +286,15 @@ public partial class MenuScript : MonoBehaviour
                     LastChangeTime = Time.time;
                     CurrentLogo++;
 
-                    if (CurrentLogo >= ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ShirtLogos.Length)
+                    if (CurrentLogo >= GetComponent<CustomizationScript>().ShirtLogos.Length)
                         CurrentLogo = 0;
 
-                    ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ChangeLogo(CurrentClothesPlace, CurrentLogo);
+                    GetComponent<CustomizationScript>().ChangeLogo(CurrentClothesPlace, CurrentLogo);
 
                     CheckIfOwned();
                 }
 
-                GUI.DrawTexture(new Rect(Screen.width * 0.68071f, spacey - Screen.width * 0.005f, Screen.width * 0.05857f, Screen.width * 0.05857f), ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).AllColorTextures[0]);
+                GUI.DrawTexture(new Rect(Screen.width * 0.68071f, spacey - Screen.width * 0.005f, Screen.width * 0.05857f, Screen.width * 0.05857f), GetComponent<CustomizationScript>().AllColorTextures[0]);
 
                 float curx = Screen.width * 0.51f;
 
@@ -305,21 +305,21 @@ public partial class MenuScript : MonoBehaviour
                     // Same seven-item window as the colours, centred on CurrentLogo, needing at
                     // least 4 miniatures for one wrap step to stay in range.
                     int who = CurrentLogo + ia - 3;
-                    if (who >= ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ShirtLogoMiniatures.Length)
-                        who -= ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ShirtLogoMiniatures.Length;
+                    if (who >= GetComponent<CustomizationScript>().ShirtLogoMiniatures.Length)
+                        who -= GetComponent<CustomizationScript>().ShirtLogoMiniatures.Length;
                     else if (who < 0)
-                        who += ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ShirtLogoMiniatures.Length;
+                        who += GetComponent<CustomizationScript>().ShirtLogoMiniatures.Length;
 
                     if (GUI.Button(new Rect(curx, spacey, curdim, curdim), string.Empty, GUIStyle.none))
                     {
                         CurrentLogo = who;
 
-                        ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ChangeLogo(CurrentClothesPlace, CurrentLogo);
+                        GetComponent<CustomizationScript>().ChangeLogo(CurrentClothesPlace, CurrentLogo);
 
                         CheckIfOwned();
                     }
 
-                    GUI.DrawTexture(new Rect(curx, spacey, curdim, curdim), ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ShirtLogoMiniatures[who]);
+                    GUI.DrawTexture(new Rect(curx, spacey, curdim, curdim), GetComponent<CustomizationScript>().ShirtLogoMiniatures[who]);
 
                     curx += curdim + Screen.width * 0.01f;
                 }
@@ -367,10 +367,10 @@ public partial class MenuScript : MonoBehaviour
                 }
                 else if (chosenbut == "Equip")
                 {
-                    ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ChangeItem(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem);
-                    ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
+                    GetComponent<CustomizationScript>().ChangeItem(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem);
+                    GetComponent<CustomizationScript>().ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
 
-                    ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).SaveAppearance();
+                    GetComponent<CustomizationScript>().SaveAppearance();
 
                     // Equipping saves the appearance and leaves for menu 115 (accessories) or 11
                     // (clothes), putting the model back at the customization spot.
@@ -390,9 +390,9 @@ public partial class MenuScript : MonoBehaviour
                         // it removes the accessory.
                         CurrentShownItem = 0;
 
-                        ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).ChangeItem(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem);
+                        GetComponent<CustomizationScript>().ChangeItem(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem);
 
-                        ((CustomizationScript)(GetComponent(typeof(CustomizationScript)))).SaveAppearance();
+                        GetComponent<CustomizationScript>().SaveAppearance();
                     }
 
                     if (CurrentClothesPlace == 4)

@@ -14,7 +14,7 @@ public partial class MenuScript : MonoBehaviour
 	{
 		// Clears every flag first so ownership from a previously loaded spot never carries over.
 		int i = 0;
-		for (; i < ((Array)(IsThisBought)).Length; i++)
+		for (; i < IsThisBought.Length; i++)
 		{
 			IsThisBought[i] = false;
 		}
@@ -27,13 +27,13 @@ public partial class MenuScript : MonoBehaviour
 		}
 		string[] splitBought = SaveScript.Singleton.TempData.AllSavedCharacters[0].BoughtBikeParts.Split(new char[]{';'});
 		i = 0;
-		for (; i < ((Array)(splitBought)).Length; i++)
+		for (; i < splitBought.Length; i++)
 		{
 			// This is a prefix match, so a spot whose name starts another spot's name also picks
 			// up that spot's entries.
-			if (((string)(splitBought[i])).StartsWith(spot))
+			if (splitBought[i].StartsWith(spot))
 			{
-				string[] splitSpottedPart = ((string)(splitBought[i])).Split(new char[]{'-'});
+				string[] splitSpottedPart = splitBought[i].Split(new char[]{'-'});
 				int nr = int.Parse(splitSpottedPart[1]);
 				IsThisBought[nr] = true;
 			}
@@ -190,7 +190,7 @@ public partial class MenuScript : MonoBehaviour
 		}
 		if (GUI.Button(new Rect(Screen.width * 0.933f - Screen.height * 0.08f, Screen.height * 0.26f, Screen.height * 0.08f, Screen.height * 0.08f), GUIScript.Singleton.WhiteBiggerThan, GUIStyle.none))
 		{
-			if (this.CurrentGameMode < ((Array)(this.GameModeTitles)).Length - 1)
+			if (this.CurrentGameMode < this.GameModeTitles.Length - 1)
 			{
 				this.CurrentGameMode++;
 			}
@@ -206,7 +206,7 @@ public partial class MenuScript : MonoBehaviour
 		}
 		if (GUI.Button(new Rect(Screen.width * 0.933f, Screen.height * 0.55f, Screen.height * 0.08f, Screen.height * 0.08f), GUIScript.Singleton.YellowBiggerThan, GUIStyle.none))
 		{
-			if (this.ShownMap < ((Array)(this.MapTextures)).Length - 1)
+			if (this.ShownMap < this.MapTextures.Length - 1)
 			{
 				this.ShownMap++;
 			}

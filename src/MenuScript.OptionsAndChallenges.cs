@@ -4,13 +4,13 @@ public partial class MenuScript : UnityEngine.MonoBehaviour {
         UnityEngine.GUI.enabled = true;
         // The gray overlay is drawn before the panel, so it covers the scene behind the menu but
         // not the menu itself.
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)0, (float)0, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), (UnityEngine.Texture)GUIScript.Singleton.GrayOverlay);
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), GUIScript.Singleton.GrayOverlay);
         ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.025f);
         UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width * 0.25f, UnityEngine.Screen.height * 0.2f, UnityEngine.Screen.width * 0.5f, UnityEngine.Screen.height * 0.78f), string.Empty);
         ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
         // The close icon is square, sized from the screen height. Clicking it closes the whole
         // options panel from any sub-page.
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.72f, UnityEngine.Screen.height * 0.17f, UnityEngine.Screen.height * 0.09f, UnityEngine.Screen.height * 0.09f), (UnityEngine.Texture)GUIScript.Singleton.BlackClose, UnityEngine.GUIStyle.none)) ShowOptions = 0;
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.72f, UnityEngine.Screen.height * 0.17f, UnityEngine.Screen.height * 0.09f, UnityEngine.Screen.height * 0.09f), GUIScript.Singleton.BlackClose, UnityEngine.GUIStyle.none)) ShowOptions = 0;
         if (ShowOptions == 1) {
             ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.025f);
             UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width * 0.25f, UnityEngine.Screen.height * 0.22f, UnityEngine.Screen.width * 0.5f, UnityEngine.Screen.height * 0.41f), "Options");
@@ -155,7 +155,7 @@ public partial class MenuScript : UnityEngine.MonoBehaviour {
         UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width * 0.05f, UnityEngine.Screen.height * 0.15f, UnityEngine.Screen.width * 0.25f, UnityEngine.Screen.height * 0.8f), string.Empty);
         // The close button and Accept do the same thing. Both leave the options and call
         // StopCamOptions(true).
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.27f, UnityEngine.Screen.height * 0.12f, UnityEngine.Screen.height * 0.09f, UnityEngine.Screen.height * 0.09f), (UnityEngine.Texture)GUIScript.Singleton.BlackClose, UnityEngine.GUIStyle.none)) {
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.27f, UnityEngine.Screen.height * 0.12f, UnityEngine.Screen.height * 0.09f, UnityEngine.Screen.height * 0.09f), GUIScript.Singleton.BlackClose, UnityEngine.GUIStyle.none)) {
             ShowOptions = 0;
             StopCamOptions(true);
         }
@@ -181,10 +181,10 @@ public partial class MenuScript : UnityEngine.MonoBehaviour {
         pos.y = pos.y + 0.853f;
         pos += Model.right * CamTargetX;
         followobj.position=pos;
-        ((SmoothFollow)transform.GetComponent(typeof(SmoothFollow))).distance = CamDistance;
-        ((SmoothFollow)transform.GetComponent(typeof(SmoothFollow))).height = CamHeight;
-        ((SmoothFollow)transform.GetComponent(typeof(SmoothFollow))).heightDamping = CamDamping;
-        ((SmoothFollow)transform.GetComponent(typeof(SmoothFollow))).rotationDamping = CamDamping;
+        transform.GetComponent<SmoothFollow>().distance = CamDistance;
+        transform.GetComponent<SmoothFollow>().height = CamHeight;
+        transform.GetComponent<SmoothFollow>().heightDamping = CamDamping;
+        transform.GetComponent<SmoothFollow>().rotationDamping = CamDamping;
         ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.075f, UnityEngine.Screen.height * 0.74f, UnityEngine.Screen.width * 0.2f, UnityEngine.Screen.height * 0.08f), "Default")) {
             SetCamDefault();
@@ -221,11 +221,11 @@ public partial class MenuScript : UnityEngine.MonoBehaviour {
         // resolution. This changes the shared skin for all later users.
         GUIScript.Singleton.MyGUISkin.verticalScrollbarThumb.fixedWidth = UnityEngine.Screen.height * 0.05f;
         GUIScript.Singleton.MyGUISkin.verticalScrollbar.fixedWidth = UnityEngine.Screen.height * 0.05f;
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)0, (float)0, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), (UnityEngine.Texture)GUIScript.Singleton.GrayOverlay);
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), GUIScript.Singleton.GrayOverlay);
         ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.035f);
         UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width * 0.225f, UnityEngine.Screen.height * 0.2f, UnityEngine.Screen.width * 0.55f, UnityEngine.Screen.height * 0.65f), string.Empty);
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width * 0.28f, UnityEngine.Screen.height * 0.33f, UnityEngine.Screen.height * 0.003f, UnityEngine.Screen.height * 0.44f), (UnityEngine.Texture)GUIScript.Singleton.WhiteLine);
-        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width * 0.72f, UnityEngine.Screen.height * 0.33f, UnityEngine.Screen.height * 0.003f, UnityEngine.Screen.height * 0.44f), (UnityEngine.Texture)GUIScript.Singleton.WhiteLine);
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width * 0.28f, UnityEngine.Screen.height * 0.33f, UnityEngine.Screen.height * 0.003f, UnityEngine.Screen.height * 0.44f), GUIScript.Singleton.WhiteLine);
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width * 0.72f, UnityEngine.Screen.height * 0.33f, UnityEngine.Screen.height * 0.003f, UnityEngine.Screen.height * 0.44f), GUIScript.Singleton.WhiteLine);
         UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width * 0.285f, UnityEngine.Screen.height * 0.22f, UnityEngine.Screen.width * 0.43f, UnityEngine.Screen.height * 0.08f), "Challenges");
         ChangeSkin(GUIScript.Singleton.MyGUISkin6, 0.02f);
         // The label alignment belongs to the shared skin, so it is saved here and restored after
@@ -255,16 +255,16 @@ public partial class MenuScript : UnityEngine.MonoBehaviour {
                 // whole numbers with group separators.
                 if (theIndex >= 3 && theIndex <= 7) theSavedVal = SaveScript.Singleton.TempData.AllSavedCharacters[0].Challenges[theIndex].ToString("F1"); else theSavedVal = SaveScript.Singleton.TempData.AllSavedCharacters[0].Challenges[theIndex].ToString("n0");
                 theString += " (" + theSavedVal + "/" + theNum.ToString("n0") + ")";
-                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width * 0.295f, theY + UnityEngine.Screen.height * 0.01f, UnityEngine.Screen.height * 0.045f, UnityEngine.Screen.height * 0.045f), (UnityEngine.Texture)GUIScript.Singleton.EmptyCheckBox);
-                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width * 0.665f, theY + UnityEngine.Screen.height * 0.01f, UnityEngine.Screen.height * 0.06f, UnityEngine.Screen.height * 0.06f), (UnityEngine.Texture)GUIScript.Singleton.WhiteMoneyIcon);
+                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width * 0.295f, theY + UnityEngine.Screen.height * 0.01f, UnityEngine.Screen.height * 0.045f, UnityEngine.Screen.height * 0.045f), GUIScript.Singleton.EmptyCheckBox);
+                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width * 0.665f, theY + UnityEngine.Screen.height * 0.01f, UnityEngine.Screen.height * 0.06f, UnityEngine.Screen.height * 0.06f), GUIScript.Singleton.WhiteMoneyIcon);
                 ChangeSkin(GUIScript.Singleton.MyGUISkin6, 0.02f);
             } else {
                 theNum = ChallengesScript.Singleton.AllDifferentChallenges[theIndex].Numbers[ChallengesScript.Singleton.AllDifferentChallenges[theIndex].Numbers.Length - 1];
                 thePrice = ChallengesScript.Singleton.AllDifferentChallenges[theIndex].Price[ChallengesScript.Singleton.AllDifferentChallenges[theIndex].Numbers.Length - 1];
                 theString = theString.Replace("xxx", theNum.ToString("n0"));
                 theString += " (" + theNum.ToString("n0") + "/" + theNum.ToString("n0") + ")";
-                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width * 0.295f, theY + UnityEngine.Screen.height * 0.01f, UnityEngine.Screen.height * 0.045f, UnityEngine.Screen.height * 0.045f), (UnityEngine.Texture)GUIScript.Singleton.FilledCheckBox);
-                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width * 0.665f, theY + UnityEngine.Screen.height * 0.01f, UnityEngine.Screen.height * 0.06f, UnityEngine.Screen.height * 0.06f), (UnityEngine.Texture)GUIScript.Singleton.YellowMoneyIcon);
+                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width * 0.295f, theY + UnityEngine.Screen.height * 0.01f, UnityEngine.Screen.height * 0.045f, UnityEngine.Screen.height * 0.045f), GUIScript.Singleton.FilledCheckBox);
+                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width * 0.665f, theY + UnityEngine.Screen.height * 0.01f, UnityEngine.Screen.height * 0.06f, UnityEngine.Screen.height * 0.06f), GUIScript.Singleton.YellowMoneyIcon);
                 ChangeSkin(GUIScript.Singleton.MyGUISkin3, 0.02f);
             }
             UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width * 0.335f, theY, UnityEngine.Screen.width * 0.27f, UnityEngine.Screen.height * 0.2f), theString);
@@ -277,14 +277,14 @@ public partial class MenuScript : UnityEngine.MonoBehaviour {
         }
         UnityEngine.GUI.skin.label.alignment = temp;
         ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.75f, UnityEngine.Screen.height * 0.17f, UnityEngine.Screen.height * 0.09f, UnityEngine.Screen.height * 0.09f), (UnityEngine.Texture)GUIScript.Singleton.BlackClose, UnityEngine.GUIStyle.none)) {
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.75f, UnityEngine.Screen.height * 0.17f, UnityEngine.Screen.height * 0.09f, UnityEngine.Screen.height * 0.09f), GUIScript.Singleton.BlackClose, UnityEngine.GUIStyle.none)) {
             // Closing resets the list to the first page, so it opens there next time.
             CurrentShownItem = 0;
             ShowChallenges = false;
         }
         // GUI.Button is evaluated first so the arrow is always drawn. A click that is already at
         // the page limit is ignored.
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.23f, UnityEngine.Screen.height * 0.5f, UnityEngine.Screen.height * 0.07f,UnityEngine.Screen.height * 0.07f), (UnityEngine.Texture)GUIScript.Singleton.WhiteSmallerThan, UnityEngine.GUIStyle.none) && CurrentShownItem > 0) CurrentShownItem -= 1;
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.77f - UnityEngine.Screen.height * 0.07f, UnityEngine.Screen.height * 0.5f, UnityEngine.Screen.height * 0.07f, UnityEngine.Screen.height * 0.07f), (UnityEngine.Texture)GUIScript.Singleton.WhiteBiggerThan, UnityEngine.GUIStyle.none) && CurrentShownItem < 1) CurrentShownItem += 1;
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.23f, UnityEngine.Screen.height * 0.5f, UnityEngine.Screen.height * 0.07f,UnityEngine.Screen.height * 0.07f), GUIScript.Singleton.WhiteSmallerThan, UnityEngine.GUIStyle.none) && CurrentShownItem > 0) CurrentShownItem -= 1;
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.77f - UnityEngine.Screen.height * 0.07f, UnityEngine.Screen.height * 0.5f, UnityEngine.Screen.height * 0.07f, UnityEngine.Screen.height * 0.07f), GUIScript.Singleton.WhiteBiggerThan, UnityEngine.GUIStyle.none) && CurrentShownItem < 1) CurrentShownItem += 1;
     }
 }

@@ -176,19 +176,19 @@ public partial class MenuScript : MonoBehaviour
         int index = 0;
         while (index < gameObjectArray.Length)
         {
-            ((MenuToMap) mtm.GetComponent(typeof (MenuToMap))).ItemNamesEnabled[index] = gameObjectArray[index].name;
+            mtm.GetComponent<MenuToMap>().ItemNamesEnabled[index] = gameObjectArray[index].name;
             ++index;
         }
-        ((MenuToMap) mtm.GetComponent(typeof (MenuToMap))).GameMode = CurrentGameMode;
-        ((MenuToMap) mtm.GetComponent(typeof (MenuToMap))).GUIPositions = PlayGUIPositions;
+        mtm.GetComponent<MenuToMap>().GameMode = CurrentGameMode;
+        mtm.GetComponent<MenuToMap>().GUIPositions = PlayGUIPositions;
 
-        ((MenuToMap) mtm.GetComponent(typeof (MenuToMap))).GUIColor = GUIColors[ActiveGUIColor];
-        ((MenuToMap) mtm.GetComponent(typeof (MenuToMap))).GUISizes = PlayGUISizes;
+        mtm.GetComponent<MenuToMap>().GUIColor = GUIColors[ActiveGUIColor];
+        mtm.GetComponent<MenuToMap>().GUISizes = PlayGUISizes;
 
         index = 0;
         while (index < SaveScript.Singleton.TempData.AllSavedCharacters[0].Challenges.Length)
         {
-            ((MenuToMap) mtm.GetComponent(typeof (MenuToMap))).NewChalVals[index] = SaveScript.Singleton.TempData.AllSavedCharacters[0].Challenges[index];
+            mtm.GetComponent<MenuToMap>().NewChalVals[index] = SaveScript.Singleton.TempData.AllSavedCharacters[0].Challenges[index];
             ++index;
         }
     }
@@ -285,7 +285,7 @@ public partial class MenuScript : MonoBehaviour
 
                         this.self.ToFlyOut = PlayerPrefs.GetInt("ToFlyOut");
 
-                        this.self.Model = ((CustomizationScript) this.self.transform.GetComponent(typeof (CustomizationScript))).AllAppearanceGender[0].Face[0].Obj.root;
+                        this.self.Model = this.self.transform.GetComponent<CustomizationScript>().AllAppearanceGender[0].Face[0].Obj.root;
 
                         this.self.ControlWith = PlayerPrefs.GetInt("ControlWith");
                         this.self.IsCamFirstPerson = PlayerPrefs.GetInt("IsCamFirstPerson");

@@ -122,7 +122,7 @@ public partial class MenuScript : MonoBehaviour
 		}
 		ToFlyOut = PlayerPrefs.GetInt("ToFlyOut");
 		// Root of the first face object. Rotating it turns the whole menu character.
-		Model = ((CustomizationScript)transform.GetComponent(typeof(CustomizationScript))).AllAppearanceGender[0].Face[0].Obj.root;
+		Model = transform.GetComponent<CustomizationScript>().AllAppearanceGender[0].Face[0].Obj.root;
 		ControlWith = PlayerPrefs.GetInt("ControlWith");
 		IsCamFirstPerson = PlayerPrefs.GetInt("IsCamFirstPerson");
 		// Controls 6 and 7 are shown, grounded or in the air, only when ControlWith is 1.
@@ -238,7 +238,7 @@ public partial class MenuScript : MonoBehaviour
 			Vector3 mouse100;
 			if (!ShowChallenges && ShowOptions == 0 && UpgradeMenu == 0 && !InUpgradeMenu && ShowBuy == 0)
 			{
-				if (new Rect((float)Screen.width * 0, Screen.height * 0.15f, Screen.width * 0.35f, Screen.height * 0.65f).Contains(Input.mousePosition))
+				if (new Rect(Screen.width * 0, Screen.height * 0.15f, Screen.width * 0.35f, Screen.height * 0.65f).Contains(Input.mousePosition))
 				{
 					// (0,0) means "no previous sample", so the first frame of a drag adds no
 					// rotation. A touch at exactly (0,0) also counts as no sample.
@@ -259,7 +259,7 @@ public partial class MenuScript : MonoBehaviour
 			}
 			if (UpgradeMenu > 0 && ShowBuy == 0 || InUpgradeMenu == tmpbool && UpgradeMenu == 0)
 			{
-				if (new Rect((float)Screen.width * 0, Screen.height * 0.15f, Screen.width * 0.5f, Screen.height * 0.65f).Contains(Input.mousePosition))
+				if (new Rect(Screen.width * 0, Screen.height * 0.15f, Screen.width * 0.5f, Screen.height * 0.65f).Contains(Input.mousePosition))
 				{
 					if (LastMousePos == new Vector2(0, 0))
 					{
@@ -316,8 +316,8 @@ public partial class MenuScript : MonoBehaviour
 	/// </summary>
 	public virtual void  ChangeToCustom()
 	{
-		((CreateCostumMapScript)GetComponent(typeof(CreateCostumMapScript))).enabled = true;
-		((MenuScript)GetComponent(typeof(MenuScript))).enabled = false;
+		GetComponent<CreateCostumMapScript>().enabled = true;
+		GetComponent<MenuScript>().enabled = false;
 	}
 	
 	/// <summary>
@@ -357,12 +357,12 @@ public partial class MenuScript : MonoBehaviour
 		CamHeight = PlayerPrefs.GetFloat("CamHeight");
 		CamDamping = PlayerPrefs.GetFloat("CamDamping");
 		followobj = Model.Find("CamPos");
-		((SmoothFollow)transform.GetComponent(typeof(SmoothFollow))).enabled = true;
-		((SmoothFollow)transform.GetComponent(typeof(SmoothFollow))).target = followobj;
-		((SmoothFollow)transform.GetComponent(typeof(SmoothFollow))).distance = CamDistance;
-		((SmoothFollow)transform.GetComponent(typeof(SmoothFollow))).height = CamHeight;
-		((SmoothFollow)transform.GetComponent(typeof(SmoothFollow))).heightDamping = CamDamping;
-		((SmoothFollow)transform.GetComponent(typeof(SmoothFollow))).rotationDamping = CamDamping;
+		transform.GetComponent<SmoothFollow>().enabled = true;
+		transform.GetComponent<SmoothFollow>().target = followobj;
+		transform.GetComponent<SmoothFollow>().distance = CamDistance;
+		transform.GetComponent<SmoothFollow>().height = CamHeight;
+		transform.GetComponent<SmoothFollow>().heightDamping = CamDamping;
+		transform.GetComponent<SmoothFollow>().rotationDamping = CamDamping;
 	}
 	
 	/// <summary>
@@ -380,7 +380,7 @@ public partial class MenuScript : MonoBehaviour
 			PlayerPrefs.SetFloat("CamHeight", CamHeight);
 			PlayerPrefs.SetFloat("CamDamping", CamDamping);
 		}
-		((SmoothFollow)transform.GetComponent(typeof(SmoothFollow))).enabled = false;
+		transform.GetComponent<SmoothFollow>().enabled = false;
 		transform.position = CamStartPos;
 		transform.eulerAngles = CamStartRot;
 		Model.eulerAngles = new Vector3(0f, 180f, 0f);
@@ -504,9 +504,9 @@ public partial class MenuScript : MonoBehaviour
 			CurrentColorString = splitItem[2];
 			CurrentLogo = UnityBuiltins.parseInt(splitItem[3]);
 			GetAmountOfMaterials();
-			((CustomizationScript)GetComponent(typeof(CustomizationScript))).ChangeItem(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem);
-			((CustomizationScript)GetComponent(typeof(CustomizationScript))).ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
-			((CustomizationScript)GetComponent(typeof(CustomizationScript))).ChangeLogo(CurrentClothesPlace, CurrentLogo);
+			GetComponent<CustomizationScript>().ChangeItem(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem);
+			GetComponent<CustomizationScript>().ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
+			GetComponent<CustomizationScript>().ChangeLogo(CurrentClothesPlace, CurrentLogo);
 			OwnThisItem = 1;
 			GetOwnedShownNumber();
 		}
@@ -521,9 +521,9 @@ public partial class MenuScript : MonoBehaviour
 			GetAmountOfMaterials();
 			GetStandardColors();
 			CurrentLogo = 0;
-			((CustomizationScript)GetComponent(typeof(CustomizationScript))).ChangeItem(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem);
-			((CustomizationScript)GetComponent(typeof(CustomizationScript))).ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
-			((CustomizationScript)GetComponent(typeof(CustomizationScript))).ChangeLogo(CurrentClothesPlace, CurrentLogo);
+			GetComponent<CustomizationScript>().ChangeItem(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem);
+			GetComponent<CustomizationScript>().ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
+			GetComponent<CustomizationScript>().ChangeLogo(CurrentClothesPlace, CurrentLogo);
 			OwnThisItem = 0;
 		}
 	}
@@ -697,9 +697,9 @@ public partial class MenuScript : MonoBehaviour
 		CurrentShownItem = UnityBuiltins.parseInt(splitItem[1]);
 		CurrentColorString = splitItem[2];
 		CurrentLogo = UnityBuiltins.parseInt(splitItem[3]);
-		((CustomizationScript)GetComponent(typeof(CustomizationScript))).ChangeItem(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem);
-		((CustomizationScript)GetComponent(typeof(CustomizationScript))).ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
-		((CustomizationScript)GetComponent(typeof(CustomizationScript))).ChangeLogo(CurrentClothesPlace, CurrentLogo);
+		GetComponent<CustomizationScript>().ChangeItem(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem);
+		GetComponent<CustomizationScript>().ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
+		GetComponent<CustomizationScript>().ChangeLogo(CurrentClothesPlace, CurrentLogo);
 		OwnThisItem = 1;
 		int curHatKind = 0;
 		int curHatItem = 0;

@@ -117,7 +117,7 @@ public class MenuToMap : MonoBehaviour
 		Transform SpawnObj = GameObject.Find ("SpawnPos").transform;
 		if (SpawnObj) {
 			RightPlace = true;
-			player = ((GameObject)Instantiate (PlayerPfb, SpawnObj.position, SpawnObj.rotation)).transform;
+			player = Instantiate (PlayerPfb, SpawnObj.position, SpawnObj.rotation).transform;
 			player.GetComponent<PlayerScript> ().GUIPositions = GUIPositions;
 			player.GetComponent<PlayerScript> ().GUIColor = GUIColor;
 			player.GetComponent<PlayerScript> ().GUISizes = GUISizes;
@@ -128,7 +128,7 @@ public class MenuToMap : MonoBehaviour
 			GameObject iscam = GameObject.FindWithTag ("MainCamera");
 			Transform cam = null;
 			if (!iscam)
-				cam = ((GameObject)Instantiate (MainCamPfb, SpawnObj.position, SpawnObj.rotation)).transform;
+				cam = Instantiate (MainCamPfb, SpawnObj.position, SpawnObj.rotation).transform;
 			else
 				cam = iscam.transform;
 			// The camera follows a point shifted along the rider's right by the saved offset, at the
@@ -373,7 +373,7 @@ public class MenuToMap : MonoBehaviour
 			// free mode, once per run.
 			if (TimeLeft < 15 && !TriedToLoadAd) {
 				if (!Commercial)
-					Commercial = ((GameObject)Instantiate (AdPfb, transform.position, transform.rotation)).transform;
+					Commercial = Instantiate (AdPfb, transform.position, transform.rotation).transform;
 				Commercial.SendMessage ("RequestInterstitialLoad");
 				TriedToLoadAd = true;
 			}
@@ -411,7 +411,7 @@ public class MenuToMap : MonoBehaviour
 			if (TimePlayed > 150) {
 				if (!TriedToLoadAd) {
 					if (!Commercial)
-						Commercial = ((GameObject)Instantiate (AdPfb, transform.position, transform.rotation)).transform;
+						Commercial = Instantiate (AdPfb, transform.position, transform.rotation).transform;
 					Commercial.SendMessage ("RequestInterstitialLoad");
 					TriedToLoadAd = true;
 				}
