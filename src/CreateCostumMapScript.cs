@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -427,15 +426,9 @@ public partial class CreateCostumMapScript : MonoBehaviour
         // DeleteAndSpawnPark sets layer 14 for editing. Only direct children are changed, not
         // deeper descendants.
         InstPark.layer = 13;
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(InstPark.transform);
-        while (enumerator.MoveNext()) 
+        foreach (Transform child in InstPark.transform) 
         {
-            object current = enumerator.Current;
-            // The enumerator returns plain objects, so each item is cast to Transform, with a
-            // runtime coercion when the direct cast does not apply.
-            Transform transform = ((current as Transform) != null) ? ((Transform)current) : ((Transform)RuntimeServices.Coerce(current, typeof(Transform)));
-            transform.gameObject.layer = 13;
-            UnityRuntimeServices.Update(enumerator, transform);
+            child.gameObject.layer = 13;
         }
         DeleteAndSpawnTerrain(num);
         ChangeSkybox(num);

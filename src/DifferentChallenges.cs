@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class DifferentChallenges

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -31,7 +30,7 @@ public class FpsScriptold : MonoBehaviour
 		if ( !( timeleft > 0 ) )
 		{
 			// display two fractional digits (f2 format) 
-			fps = RuntimeServices.op_Addition(string.Empty, (accum / frames).ToString( "f2" ));
+			fps = (accum / frames).ToString( "f2" );
 			timeleft = updateInterval;
 			accum = 0;
 			frames = 0;
@@ -42,15 +41,15 @@ public class FpsScriptold : MonoBehaviour
 	{
 		// Draws the same three-line label down the left edge, and the next line draws it down the
 		// right edge.
-		GUI.Label(new Rect(0, Screen.height * 0.2f, Screen.width * 0.2f, Screen.height * 0.3f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TEST VERSION", "\r\n"), "TEST VERSION "), "\r\n"), "TEST VERSION"));
-		GUI.Label(new Rect(Screen.width * 0.8f, Screen.height * 0.2f, Screen.width * 0.2f, Screen.height * 0.3f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("TEST VERSION", "\r\n"), "TEST VERSION "), "\r\n"), "TEST VERSION"));
+		GUI.Label(new Rect(0, Screen.height * 0.2f, Screen.width * 0.2f, Screen.height * 0.3f), "TEST VERSION" + "\r\n" + "TEST VERSION " + "\r\n" + "TEST VERSION");
+		GUI.Label(new Rect(Screen.width * 0.8f, Screen.height * 0.2f, Screen.width * 0.2f, Screen.height * 0.3f), "TEST VERSION" + "\r\n" + "TEST VERSION " + "\r\n" + "TEST VERSION");
 		// GUI.skin is shared by every OnGUI caller, so the box font size is restored after
 		// drawing.
 		int backup = GUI.skin.box.fontSize;
 		// Font scales with screen width: 1280 pixels gives 32.
 		GUI.skin.box.fontSize = (Int32)( Screen.width * 0.025f );
 		// fps stays unset until the first interval ends, about updateInterval seconds after Start.
-		GUI.Box(new Rect(Screen.width * 0.35f, Screen.height * 0.9f, Screen.width * 0.3f, Screen.height * 0.1f), RuntimeServices.op_Addition("Test Version - FPS: ", fps));
+		GUI.Box(new Rect(Screen.width * 0.35f, Screen.height * 0.9f, Screen.width * 0.3f, Screen.height * 0.1f), "Test Version - FPS: " + fps);
 		GUI.skin.box.fontSize = backup;
 	}
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [System.Serializable]
@@ -145,14 +144,14 @@ public partial class MenuScript : MonoBehaviour
 	/// </summary>
 	public virtual void  SaveGUI()
 	{
-		System.String concatString = default(System.String);
+		string concatString = null;
 		for (int i = 0; i < PlayGUIPositions.Length; i++)
 		{
 			if (i!=0)
 			{
-				concatString = RuntimeServices.op_Addition(concatString, "-");
+				concatString += "-";
 			}
-			concatString = RuntimeServices.op_Addition(concatString, RuntimeServices.op_Addition(RuntimeServices.op_Addition(PlayGUIPositions[i].x, ","), PlayGUIPositions[i].y));
+			concatString += PlayGUIPositions[i].x + "," + PlayGUIPositions[i].y;
 		}
 		PlayerPrefs.SetString("GUIPositions", concatString);
 		PlayerPrefs.SetInt("GUIColor", ActiveGUIColor);
@@ -423,16 +422,16 @@ public partial class MenuScript : MonoBehaviour
 			for (int i = 0; i < seperateString.Length - 1; i++)
 			{
 				// "1:" does not match "11:..." at the start, so kinds stay apart.
-				string searchString = RuntimeServices.op_Addition(kind.ToString(), ":");
+				string searchString = kind.ToString() + ":";
 				if (seperateString[i].StartsWith(searchString))
 				{
 					if (OwnedInCategory != string.Empty)
 					{
-						OwnedInCategory = RuntimeServices.op_Addition(OwnedInCategory, ";");
+						OwnedInCategory += ";";
 					}
 					// Clothing entries are joined without a trailing ';'. Index n here is the n-th
 					// owned item of this kind, as used by ChangeApp.
-					OwnedInCategory = RuntimeServices.op_Addition(OwnedInCategory, seperateString[i]);
+					OwnedInCategory += seperateString[i];
 					curInCat++;
 				}
 			}
@@ -538,7 +537,7 @@ public partial class MenuScript : MonoBehaviour
 		if (CurrentClothesPlace != 4)
 		{
 			// The key has the same format as a stored entry and is matched as a substring.
-			concatString = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CurrentClothesKind.ToString(), ":"), CurrentShownItem.ToString()), ":"), CurrentColorString), ":"), CurrentLogo.ToString());
+			concatString = CurrentClothesKind + ":" + CurrentShownItem + ":" + CurrentColorString + ":" + CurrentLogo;
 			if (SaveScript.Singleton.TempData.AllSavedCharacters[0].BoughtClothing[CurrentClothesPlace].Contains(concatString))
 			{
 				OwnThisItem = 1;
@@ -588,7 +587,7 @@ public partial class MenuScript : MonoBehaviour
 		}
 		else
 		{
-			concatString = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CurrentClothesKind.ToString(), ":"), CurrentShownItem.ToString()), ":"), CurrentColorString), ":"), CurrentLogo.ToString());
+			concatString = CurrentClothesKind + ":" + CurrentShownItem + ":" + CurrentColorString + ":" + CurrentLogo;
 			if (SaveScript.Singleton.TempData.AllSavedCharacters[0].BoughtAccessories[CurrentClothesKind].Contains(concatString))
 			{
 				OwnThisItem = 1;
@@ -618,7 +617,7 @@ public partial class MenuScript : MonoBehaviour
 		{
 			return;
 		}
-		string concatString = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(CurrentClothesKind.ToString(), ":"), CurrentShownItem.ToString()), ":"), CurrentColorString), ":"), CurrentLogo.ToString());
+		string concatString = CurrentClothesKind + ":" + CurrentShownItem + ":" + CurrentColorString + ":" + CurrentLogo;
 		string contString;
 		if (CurrentClothesPlace != 4)
 		{
@@ -634,7 +633,7 @@ public partial class MenuScript : MonoBehaviour
 			int curInCat = 0;
 			for (int i = 0; i < seperateString.Length; i++)
 			{
-				if (seperateString[i].StartsWith(RuntimeServices.op_Addition(CurrentClothesKind, ":")))
+				if (seperateString[i].StartsWith(CurrentClothesKind + ":"))
 				{
 					if (seperateString[i] == concatString)
 					{

@@ -1,4 +1,4 @@
-// Stand-in for the old script language's runtime libraries (Boo.Lang, Boo.Lang.Runtime, UnityScript.Lang; not served by NuGet): generator bases, string concatenation, coercion, parseInt.
+// Stand-in for the old script language's runtime libraries (Boo.Lang, UnityScript.Lang; not served by NuGet): generator bases and parseInt.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,25 +21,6 @@ namespace Boo.Lang
 		public void Reset() => throw new NotSupportedException();
 		public void Dispose() { }
 		protected bool YieldDefault(int state) { _state = state; _current = default; return true; }
-		protected bool Yield(int state, T value) { _state = state; _current = value; return true; }
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		// Concatenation; numbers use the current culture's ToString, as the script runtime did.
-		public static string op_Addition(string lhs, string rhs) => string.Concat(lhs, rhs);
-		public static string op_Addition(string lhs, object rhs) => string.Concat(lhs, rhs?.ToString());
-		public static string op_Addition(object lhs, string rhs) => string.Concat(lhs?.ToString(), rhs);
-
-		public static object Coerce(object value, Type toType)
-		{
-			if (value == null || toType.IsInstanceOfType(value)) return value;
-			if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(toType)) return Convert.ChangeType(value, toType);
-			throw new InvalidCastException("Cannot coerce " + value.GetType() + " to " + toType);
-		}
 	}
 }
 
@@ -61,11 +42,5 @@ namespace UnityScript.Lang
 			if (i == start) return 0;
 			return int.TryParse(s.Substring(0, i), out int r) ? r : 0;
 		}
-	}
-
-	public static class UnityRuntimeServices
-	{
-		public static IEnumerator GetEnumerator(object obj) => obj is IEnumerator e ? e : obj is IEnumerable en ? en.GetEnumerator() : throw new ArgumentException("Not enumerable: " + obj);
-		public static void Update(IEnumerator e, object newValue) { }
 	}
 }
