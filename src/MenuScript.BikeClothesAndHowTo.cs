@@ -47,13 +47,13 @@ public partial class MenuScript : MonoBehaviour {
 				Texture2D ActiveSign = null;
 				// The equipped part defaults to the steer slot. Slots 1 and 2 read the front tube
 				// and main tube instead.
-				int TempBikePart = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentBike.BikeSteer;
-				if (CurrentClothesPlace == 1) TempBikePart = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentBike.BikeFrontTube;
-				if (CurrentClothesPlace == 2) TempBikePart = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentBike.BikeMainTube;
+				int EquippedBikePart = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentBike.BikeSteer;
+				if (CurrentClothesPlace == 1) EquippedBikePart = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentBike.BikeFrontTube;
+				if (CurrentClothesPlace == 2) EquippedBikePart = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentBike.BikeMainTube;
 
 				// A filled check marks the equipped part and the second check marks an owned one.
 				// Yellow is used for the selected row and white for the others.
-				if (CurrentShownItem == i) if (i == TempBikePart) ActiveSign = GUIScript.Singleton.YellowCheck; else ActiveSign = GUIScript.Singleton.YellowCheck2; else if (i == TempBikePart) ActiveSign = GUIScript.Singleton.WhiteCheck; else ActiveSign = GUIScript.Singleton.WhiteCheck2;
+				if (CurrentShownItem == i) if (i == EquippedBikePart) ActiveSign = GUIScript.Singleton.YellowCheck; else ActiveSign = GUIScript.Singleton.YellowCheck2; else if (i == EquippedBikePart) ActiveSign = GUIScript.Singleton.WhiteCheck; else ActiveSign = GUIScript.Singleton.WhiteCheck2;
 				GUI.DrawTexture(new Rect(Screen.width*0.92f - Screen.height*0.073f, yPos + Screen.height*0.01f, Screen.height*0.06f, Screen.height*0.06f), ActiveSign);
 			}
 			ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.022f);
@@ -314,18 +314,18 @@ public partial class MenuScript : MonoBehaviour {
 
 		// Four page dots are spaced 0.044 screen-heights apart around the centre, and the current
 		// page's dot is yellow.
-		Texture2D scale = GUIScript.Singleton.CirclePageGrey;
-		if (HowToPage == 1) scale = GUIScript.Singleton.CirclePageYellow;
-		GUI.DrawTexture(new Rect (Screen.width * 0.5f + Screen.height * -0.078f, Screen.height * 0.93f, Screen.height * 0.023f, Screen.height * 0.023f), scale);
-		scale = GUIScript.Singleton.CirclePageGrey;
-		if (HowToPage == 2) scale = GUIScript.Singleton.CirclePageYellow;
-		GUI.DrawTexture(new Rect (Screen.width * 0.5f + Screen.height * -0.034f, Screen.height * 0.93f, Screen.height * 0.023f, Screen.height * 0.023f), scale);
-		scale = GUIScript.Singleton.CirclePageGrey;
-		if (HowToPage == 3) scale = GUIScript.Singleton.CirclePageYellow;
-		GUI.DrawTexture(new Rect (Screen.width * 0.5f + Screen.height * 0.01f, Screen.height * 0.93f, Screen.height * 0.023f, Screen.height * 0.023f), scale);
-		scale = GUIScript.Singleton.CirclePageGrey;
-		if (HowToPage == 4) scale = GUIScript.Singleton.CirclePageYellow;
-		GUI.DrawTexture(new Rect (Screen.width * 0.5f + Screen.height * 0.054f, Screen.height * 0.93f, Screen.height * 0.023f, Screen.height * 0.023f), scale);
+		Texture2D pageDot = GUIScript.Singleton.CirclePageGrey;
+		if (HowToPage == 1) pageDot = GUIScript.Singleton.CirclePageYellow;
+		GUI.DrawTexture(new Rect (Screen.width * 0.5f + Screen.height * -0.078f, Screen.height * 0.93f, Screen.height * 0.023f, Screen.height * 0.023f), pageDot);
+		pageDot = GUIScript.Singleton.CirclePageGrey;
+		if (HowToPage == 2) pageDot = GUIScript.Singleton.CirclePageYellow;
+		GUI.DrawTexture(new Rect (Screen.width * 0.5f + Screen.height * -0.034f, Screen.height * 0.93f, Screen.height * 0.023f, Screen.height * 0.023f), pageDot);
+		pageDot = GUIScript.Singleton.CirclePageGrey;
+		if (HowToPage == 3) pageDot = GUIScript.Singleton.CirclePageYellow;
+		GUI.DrawTexture(new Rect (Screen.width * 0.5f + Screen.height * 0.01f, Screen.height * 0.93f, Screen.height * 0.023f, Screen.height * 0.023f), pageDot);
+		pageDot = GUIScript.Singleton.CirclePageGrey;
+		if (HowToPage == 4) pageDot = GUIScript.Singleton.CirclePageYellow;
+		GUI.DrawTexture(new Rect (Screen.width * 0.5f + Screen.height * 0.054f, Screen.height * 0.93f, Screen.height * 0.023f, Screen.height * 0.023f), pageDot);
 
 		if (HowToPage == 1) {
 			GUI.DrawTexture(new Rect (Screen.width * 0.12f, Screen.height * 0.14f, Screen.width * 0.76f, Screen.height * 0.76f), GUIScript.Singleton.HowToPage1);

@@ -220,17 +220,16 @@ public partial class MenuScript : MonoBehaviour
             this.UpgradeLine++;
         }
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.025f);
-        float num = Screen.height * 0.33f;
-        int i;
+        float yPos = Screen.height * 0.33f;
         // Five rows are shown starting at UpgradeLine. The break handles a list shorter than the
         // window.
-        for (i = this.UpgradeLine; i < this.UpgradeLine + 5; i++)
+        for (int i = this.UpgradeLine; i < this.UpgradeLine + 5; i++)
         {
             if (i >= this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].AccessoriesPlaces.Length)
             {
                 break;
             }
-            if (GUI.Button(new Rect(Screen.width * 0.63f, num, Screen.width * 0.28f, Screen.height * 0.08f), this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].AccessoriesPlaces[i].Name))
+            if (GUI.Button(new Rect(Screen.width * 0.63f, yPos, Screen.width * 0.28f, Screen.height * 0.08f), this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].AccessoriesPlaces[i].Name))
             {
                 this.CurrentClothesKind = i;
                 // Place 4 is the place used for accessories throughout the clothing purchase code.
@@ -280,7 +279,7 @@ public partial class MenuScript : MonoBehaviour
                         }
                 }
             }
-            num += Screen.height * 0.08f;
+            yPos += Screen.height * 0.08f;
         }
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
     }
@@ -299,60 +298,59 @@ public partial class MenuScript : MonoBehaviour
             this.UpgradeLine++;
         }
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.022f);
-        float num = Screen.height * 0.33f;
+        float yPos = Screen.height * 0.33f;
         // The length is read once, before the loop, and used for the bound check in each row.
         int length = this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].HairCut.Length;
-        int num2;
-        for (num2 = this.UpgradeLine; num2 < this.UpgradeLine + 5; num2++)
+        for (int i = this.UpgradeLine; i < this.UpgradeLine + 5; i++)
         {
-            if (num2 >= length)
+            if (i >= length)
             {
                 break;
             }
             // The selected row is drawn with a highlight skin, which is switched back at the end
             // of the row.
-            if (this.CurrentShownItem == num2)
+            if (this.CurrentShownItem == i)
             {
                 this.ChangeSkin(GUIScript.Singleton.MyGUISkin4, 0.022f);
             }
             GUI.skin.button.alignment = TextAnchor.MiddleLeft;
-            if (GUI.Button(new Rect(Screen.width * 0.63f, num, Screen.width * 0.28f, Screen.height * 0.08f), this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].HairCut[num2].Name))
+            if (GUI.Button(new Rect(Screen.width * 0.63f, yPos, Screen.width * 0.28f, Screen.height * 0.08f), this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].HairCut[i].Name))
             {
-                this.GetComponent<CustomizationScript>().ChangeHairCut(num2);
-                this.CurrentShownItem = num2;
+                this.GetComponent<CustomizationScript>().ChangeHairCut(i);
+                this.CurrentShownItem = i;
             }
             // Every cut except the equipped one shows its price with a money icon. The equipped
             // cut shows a check mark instead.
-            if (num2 != SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.HairCut)
+            if (i != SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.HairCut)
             {
-                if (this.CurrentShownItem == num2)
+                if (this.CurrentShownItem == i)
                 {
                     this.ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
-                    GUI.DrawTexture(new Rect(Screen.width * 0.92f - Screen.height * 0.073f, num + Screen.height * 0.01f, Screen.height * 0.06f, Screen.height * 0.06f), GUIScript.Singleton.YellowMoneyIcon);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.92f - Screen.height * 0.073f, yPos + Screen.height * 0.01f, Screen.height * 0.06f, Screen.height * 0.06f), GUIScript.Singleton.YellowMoneyIcon);
                 }
                 else
                 {
-                    GUI.DrawTexture(new Rect(Screen.width * 0.92f - Screen.height * 0.073f, num + Screen.height * 0.01f, Screen.height * 0.06f, Screen.height * 0.06f), GUIScript.Singleton.WhiteMoneyIcon);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.92f - Screen.height * 0.073f, yPos + Screen.height * 0.01f, Screen.height * 0.06f, Screen.height * 0.06f), GUIScript.Singleton.WhiteMoneyIcon);
                 }
-                GUI.Label(new Rect(Screen.width * 0.8f, num + Screen.height * 0.02f, Screen.width * 0.1f, Screen.height * 0.08f), this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].HairCut[num2].Price.ToString());
+                GUI.Label(new Rect(Screen.width * 0.8f, yPos + Screen.height * 0.02f, Screen.width * 0.1f, Screen.height * 0.08f), this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].HairCut[i].Price.ToString());
             }
             else
             {
-                if (this.CurrentShownItem == num2)
+                if (this.CurrentShownItem == i)
                 {
-                    GUI.DrawTexture(new Rect(Screen.width * 0.92f - Screen.height * 0.073f, num + Screen.height * 0.01f, Screen.height * 0.06f, Screen.height * 0.06f), GUIScript.Singleton.YellowCheck);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.92f - Screen.height * 0.073f, yPos + Screen.height * 0.01f, Screen.height * 0.06f, Screen.height * 0.06f), GUIScript.Singleton.YellowCheck);
                 }
                 else
                 {
-                    GUI.DrawTexture(new Rect(Screen.width * 0.92f - Screen.height * 0.073f, num + Screen.height * 0.01f, Screen.height * 0.06f, Screen.height * 0.06f), GUIScript.Singleton.WhiteCheck);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.92f - Screen.height * 0.073f, yPos + Screen.height * 0.01f, Screen.height * 0.06f, Screen.height * 0.06f), GUIScript.Singleton.WhiteCheck);
                 }
             }
             this.ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.022f);
-            num += Screen.height * 0.08f;
+            yPos += Screen.height * 0.08f;
         }
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin2, 0.025f);
-        string text = "Buy";
-        bool flag = true;
+        string ButtonsDisplay = "Buy";
+        bool CanAfford = true;
         // A negative CurrentShownItem means nothing is selected, and then no Buy or Equip button
         // is drawn.
         if (this.CurrentShownItem >= 0)
@@ -361,23 +359,23 @@ public partial class MenuScript : MonoBehaviour
             // appearance and costs nothing.
             if (this.CurrentShownItem == SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.HairCut)
             {
-                text = "Equip";
+                ButtonsDisplay = "Equip";
             }
             else
             {
                 if (SaveScript.Singleton.TempData.AllSavedCharacters[0].Money < this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].HairCut[this.CurrentShownItem].Price)
                 {
-                    flag = false;
+                    CanAfford = false;
                     this.ChangeSkin(GUIScript.Singleton.MyGUISkin6, 0.025f);
                 }
             }
-            if (GUI.Button(new Rect(Screen.width * 0.755f, Screen.height * 0.87f, Screen.width * 0.115f, Screen.height * 0.08f), text))
+            if (GUI.Button(new Rect(Screen.width * 0.755f, Screen.height * 0.87f, Screen.width * 0.115f, Screen.height * 0.08f), ButtonsDisplay))
             {
-                if (text == "Buy")
+                if (ButtonsDisplay == "Buy")
                 {
-                    // When money is short, the button is greyed but can still be pressed. The flag
+                    // When money is short, the button is greyed but can still be pressed. CanAfford
                     // makes that press do nothing.
-                    if (flag)
+                    if (CanAfford)
                     {
                         this.AboutToBuyPrice = this.GetComponent<CustomizationScript>().AllAppearanceGender[this.Gender].HairCut[this.CurrentShownItem].Price;
                         this.ShowBuy = 3;
@@ -402,7 +400,7 @@ public partial class MenuScript : MonoBehaviour
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.035f);
         // CurrentShownItem must already be a valid hair colour index when this menu opens, because
         // the price is looked up before any arrow press wraps it.
-        int num = this.GetComponent<CustomizationScript>().HairColorPrices[this.CurrentShownItem];
+        int price = this.GetComponent<CustomizationScript>().HairColorPrices[this.CurrentShownItem];
         GUI.Label(new Rect(Screen.width * 0.5f, Screen.height * 0.35f, Screen.width * 0.45f, Screen.height * 0.2f), "Change hair color");
         // RepeatButton fires on every frame while held, so the 0.2-second gap limits the selection
         // to five steps per second.
@@ -428,49 +426,49 @@ public partial class MenuScript : MonoBehaviour
             this.GetComponent<CustomizationScript>().ChangeHairColor(this.CurrentShownItem);
         }
         GUI.DrawTexture(new Rect(Screen.width * 0.68071f, Screen.height * 0.5f - Screen.width * 0.005f, Screen.width * 0.05857f, Screen.width * 0.05857f), this.GetComponent<CustomizationScript>().AllColorTextures[0]);
-        float num2 = Screen.width * 0.51f;
+        float xPos = Screen.width * 0.51f;
         // Seven swatches are drawn, centred on the current colour, from three before it to three
         // after it, wrapping around the list. The wrap adds or subtracts the length only once, so
         // it is correct only when the list holds at least three colours. For example, with 10
         // colours and current index 1, the swatches show indices 8, 9, 0, 1, 2, 3 and 4.
         for (int i = 0; i < 7; i++)
         {
-            float num3 = Screen.width * 0.04857f;
-            int num4 = this.CurrentShownItem + i - 3;
-            if (num4 >= this.GetComponent<CustomizationScript>().AllHairColorTextures.Length)
+            float size = Screen.width * 0.04857f;
+            int index = this.CurrentShownItem + i - 3;
+            if (index >= this.GetComponent<CustomizationScript>().AllHairColorTextures.Length)
             {
-                num4 -= this.GetComponent<CustomizationScript>().AllHairColorTextures.Length;
+                index -= this.GetComponent<CustomizationScript>().AllHairColorTextures.Length;
             }
             else
             {
-                if (num4 < 0)
+                if (index < 0)
                 {
-                    num4 += this.GetComponent<CustomizationScript>().AllHairColorTextures.Length;
+                    index += this.GetComponent<CustomizationScript>().AllHairColorTextures.Length;
                 }
             }
-            if (GUI.Button(new Rect(num2, Screen.height * 0.5f, num3, num3), string.Empty, GUIStyle.none))
+            if (GUI.Button(new Rect(xPos, Screen.height * 0.5f, size, size), string.Empty, GUIStyle.none))
             {
-                this.CurrentShownItem = num4;
+                this.CurrentShownItem = index;
                 this.GetComponent<CustomizationScript>().ChangeHairColor(this.CurrentShownItem);
             }
-            GUI.DrawTexture(new Rect(num2, Screen.height * 0.5f, num3, num3), this.GetComponent<CustomizationScript>().AllHairColorTextures[num4]);
-            num2 += num3 + Screen.width * 0.01f;
+            GUI.DrawTexture(new Rect(xPos, Screen.height * 0.5f, size, size), this.GetComponent<CustomizationScript>().AllHairColorTextures[index]);
+            xPos += size + Screen.width * 0.01f;
         }
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin2, 0.025f);
         // The Color button is disabled when money is short or when the shown colour is already the
         // saved one. GUI.enabled is turned back on after the price is drawn.
-        if (SaveScript.Singleton.TempData.AllSavedCharacters[0].Money < num || SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.HairColor == this.CurrentShownItem)
+        if (SaveScript.Singleton.TempData.AllSavedCharacters[0].Money < price || SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.HairColor == this.CurrentShownItem)
         {
             this.ChangeSkin(GUIScript.Singleton.MyGUISkin6, 0.025f);
             GUI.enabled = false;
         }
         if (GUI.Button(new Rect(Screen.width * 0.755f, Screen.height * 0.87f, Screen.width * 0.115f, Screen.height * 0.08f), "Color"))
         {
-            this.AboutToBuyPrice = num;
+            this.AboutToBuyPrice = price;
             this.ShowBuy = 4;
         }
-        this.ShowPrice(num);
+        this.ShowPrice(price);
         GUI.enabled = true;
         this.ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
     }

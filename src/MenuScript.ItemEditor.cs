@@ -27,12 +27,12 @@ public partial class MenuScript : MonoBehaviour
         // CurrentColorString is a comma-separated list of colour indices, e.g. "3,12" gives
         // nowColors {3, 12}. int.Parse throws on an empty or non-numeric entry, so an empty string
         // stops the method here after the log line.
-        string[] tempColors = CurrentColorString.Split(","[0]);
+        string[] splitColor = CurrentColorString.Split(","[0]);
 
-        int[] nowColors = new int[tempColors.Length];
+        int[] nowColors = new int[splitColor.Length];
 
-        for (int i = 0; i < tempColors.Length; i++)
-            nowColors[i] = int.Parse(tempColors[i]);
+        for (int i = 0; i < splitColor.Length; i++)
+            nowColors[i] = int.Parse(splitColor[i]);
 
         // With nothing owned in this category the outer arrows are drawn disabled; GUI.enabled is
         // restored only in the else branch, which is always reached when neither arrow reports a
@@ -71,15 +71,15 @@ public partial class MenuScript : MonoBehaviour
                 spacey += Screen.height * 0.1f;
             }
 
-            int tempcount = CurrentColorAmounts;
+            int rowCount = CurrentColorAmounts;
 
             if (nowClothesKind.CanHaveLogo[CurrentShownItem])
-                tempcount++;
+                rowCount++;
 
             // The background box grows 0.13 of the screen height per colour row plus one row for
             // the logo, matching the per-row step used when drawing rows below. E.g. 2 colours
             // plus a logo with no type picker: 0.04 + 0.39 - 0.03 = 0.40 of the height.
-            spacey += Screen.height * 0.13f * tempcount;
+            spacey += Screen.height * 0.13f * rowCount;
             spacey -= Screen.height * 0.03f;
 
             GUI.Box(new Rect(Screen.width * 0.45f, posy, Screen.width * 0.52f, spacey), string.Empty);
@@ -94,21 +94,21 @@ public partial class MenuScript : MonoBehaviour
 
                 if (GUI.Button(new Rect(Screen.width * 0.53f, Screen.height * 0.23f, Screen.width * 0.05f, Screen.width * 0.05f), GUIScript.Singleton.WhiteSmallerThan, GUIStyle.none))
                 {
-                    int hi = 0;
+                    int firstType = 0;
                     if (CurrentClothesPlace == 4)
-                        hi = 1;
+                        firstType = 1;
 
                     // Wraps backwards: from the lowest selectable type (0 for clothes, 1 for
                     // accessories) to the last TextureTypes index.
-                    if (CurrentShownItem <= hi)
+                    if (CurrentShownItem <= firstType)
                     {
-                        int pizza;
+                        int lastType;
                         if (CurrentClothesPlace != 4)
-                            pizza = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].ClothesPlaces[CurrentClothesPlace].ClothesKinds[CurrentClothesKind].TextureTypes.Length - 1;
+                            lastType = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].ClothesPlaces[CurrentClothesPlace].ClothesKinds[CurrentClothesKind].TextureTypes.Length - 1;
                         else
-                            pizza = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].AccessoriesPlaces[CurrentClothesKind].TextureTypes.Length - 1;
+                            lastType = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].AccessoriesPlaces[CurrentClothesKind].TextureTypes.Length - 1;
 
-                        CurrentShownItem = pizza;
+                        CurrentShownItem = lastType;
                     }
                     else
                         CurrentShownItem -= 1;
@@ -134,23 +134,23 @@ public partial class MenuScript : MonoBehaviour
                 }
                 else if (GUI.Button(new Rect(Screen.width * 0.84f, Screen.height * 0.23f, Screen.width * 0.05f, Screen.width * 0.05f), GUIScript.Singleton.WhiteBiggerThan, GUIStyle.none))
                 {
-                    int pizza;
+                    int lastType;
                     if (CurrentClothesPlace != 4)
-                        pizza = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].ClothesPlaces[CurrentClothesPlace].ClothesKinds[CurrentClothesKind].TextureTypes.Length - 1;
+                        lastType = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].ClothesPlaces[CurrentClothesPlace].ClothesKinds[CurrentClothesKind].TextureTypes.Length - 1;
                     else
-                        pizza = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].AccessoriesPlaces[CurrentClothesKind].TextureTypes.Length - 1;
+                        lastType = GetComponent<CustomizationScript>().AllAppearanceGender[Gender].AccessoriesPlaces[CurrentClothesKind].TextureTypes.Length - 1;
 
                     // Wraps forwards from the last type back to the lowest selectable one (1 for
                     // accessories, 0 for clothes).
-                    if (CurrentShownItem < pizza)
+                    if (CurrentShownItem < lastType)
                         CurrentShownItem += 1;
                     else
                     {
-                        int hi = 0;
+                        int firstType = 0;
                         if (CurrentClothesPlace == 4)
-                            hi = 1;
+                            firstType = 1;
 
-                        CurrentShownItem = hi;
+                        CurrentShownItem = firstType;
                     }
 
                     GetComponent<CustomizationScript>().ChangeItem(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem);
@@ -236,24 +236,24 @@ public partial class MenuScript : MonoBehaviour
                     // subtract of the length is enough only while the palette has at least 4
                     // entries; e.g. with 10 colours and current 1, ia = 0 gives -2, which becomes
                     // 8.
-                    int who = nowColors[i] + ia - 3;
-                    if (who >= GetComponent<CustomizationScript>().AllColorTextures.Length)
-                        who -= GetComponent<CustomizationScript>().AllColorTextures.Length;
-                    else if (who < 0)
-                        who += GetComponent<CustomizationScript>().AllColorTextures.Length;
+                    int index = nowColors[i] + ia - 3;
+                    if (index >= GetComponent<CustomizationScript>().AllColorTextures.Length)
+                        index -= GetComponent<CustomizationScript>().AllColorTextures.Length;
+                    else if (index < 0)
+                        index += GetComponent<CustomizationScript>().AllColorTextures.Length;
 
                     if (GUI.Button(new Rect(curx, spacey, curdim, curdim), string.Empty, GUIStyle.none))
                     {
                         // Clicking a swatch jumps straight to that colour and has no time gate,
                         // unlike the arrows.
-                        nowColors[i] = who;
+                        nowColors[i] = index;
                         ChangeColorString(i, nowColors[i]);
                         GetComponent<CustomizationScript>().ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
 
                         CheckIfOwned();
                     }
 
-                    GUI.DrawTexture(new Rect(curx, spacey, curdim, curdim), GetComponent<CustomizationScript>().AllColorTextures[who]);
+                    GUI.DrawTexture(new Rect(curx, spacey, curdim, curdim), GetComponent<CustomizationScript>().AllColorTextures[index]);
 
                     curx += curdim + Screen.width * 0.01f;
                 }
@@ -304,22 +304,22 @@ public partial class MenuScript : MonoBehaviour
 
                     // Same seven-item window as the colours, centred on CurrentLogo, needing at
                     // least 4 miniatures for one wrap step to stay in range.
-                    int who = CurrentLogo + ia - 3;
-                    if (who >= GetComponent<CustomizationScript>().ShirtLogoMiniatures.Length)
-                        who -= GetComponent<CustomizationScript>().ShirtLogoMiniatures.Length;
-                    else if (who < 0)
-                        who += GetComponent<CustomizationScript>().ShirtLogoMiniatures.Length;
+                    int index = CurrentLogo + ia - 3;
+                    if (index >= GetComponent<CustomizationScript>().ShirtLogoMiniatures.Length)
+                        index -= GetComponent<CustomizationScript>().ShirtLogoMiniatures.Length;
+                    else if (index < 0)
+                        index += GetComponent<CustomizationScript>().ShirtLogoMiniatures.Length;
 
                     if (GUI.Button(new Rect(curx, spacey, curdim, curdim), string.Empty, GUIStyle.none))
                     {
-                        CurrentLogo = who;
+                        CurrentLogo = index;
 
                         GetComponent<CustomizationScript>().ChangeLogo(CurrentClothesPlace, CurrentLogo);
 
                         CheckIfOwned();
                     }
 
-                    GUI.DrawTexture(new Rect(curx, spacey, curdim, curdim), GetComponent<CustomizationScript>().ShirtLogoMiniatures[who]);
+                    GUI.DrawTexture(new Rect(curx, spacey, curdim, curdim), GetComponent<CustomizationScript>().ShirtLogoMiniatures[index]);
 
                     curx += curdim + Screen.width * 0.01f;
                 }

@@ -125,7 +125,7 @@ public partial class MenuScript : UnityEngine.MonoBehaviour {
             ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
             // The First Person button is drawn with GUI disabled, so it cannot be clicked and its
             // branch never runs. The previous enabled state is restored right after.
-            bool temp = UnityEngine.GUI.enabled;
+            bool lastEnabled = UnityEngine.GUI.enabled;
             UnityEngine.GUI.enabled = false;
             if (IsCamFirstPerson == 1) ChangeSkin(GUIScript.Singleton.MyGUISkin2, 0.025f); else ChangeSkin(GUIScript.Singleton.MyGUISkin3, 0.025f);
             if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.3f, UnityEngine.Screen.height * 0.39f, UnityEngine.Screen.width * .19f, UnityEngine.Screen.height * 0.08f), "First Person")) {
@@ -133,7 +133,7 @@ public partial class MenuScript : UnityEngine.MonoBehaviour {
                 UnityEngine.PlayerPrefs.SetInt("IsCamFirstPerson", 1);
             }
 
-            UnityEngine.GUI.enabled = temp;
+            UnityEngine.GUI.enabled = lastEnabled;
             if (IsCamFirstPerson == 0) ChangeSkin(GUIScript.Singleton.MyGUISkin2, 0.025f); else ChangeSkin(GUIScript.Singleton.MyGUISkin3, 0.025f);
             if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.51f, UnityEngine.Screen.height * 0.39f, UnityEngine.Screen.width * .19f, UnityEngine.Screen.height * 0.08f), "Third Person")) {
                 IsCamFirstPerson = 0;
@@ -230,7 +230,7 @@ public partial class MenuScript : UnityEngine.MonoBehaviour {
         ChangeSkin(GUIScript.Singleton.MyGUISkin6, 0.02f);
         // The label alignment belongs to the shared skin, so it is saved here and restored after
         // the rows. Otherwise every later label would stay centred.
-        UnityEngine.TextAnchor temp = UnityEngine.GUI.skin.label.alignment;
+        UnityEngine.TextAnchor oldalign = UnityEngine.GUI.skin.label.alignment;
         UnityEngine.GUI.skin.label.alignment = UnityEngine.TextAnchor.UpperCenter;
         float theY = UnityEngine.Screen.height * 0.31f;
         for (int ii = 0; ii < 5; ii++) {
@@ -275,7 +275,7 @@ public partial class MenuScript : UnityEngine.MonoBehaviour {
             UnityEngine.GUI.skin.label.alignment = UnityEngine.TextAnchor.UpperCenter;
             theY += UnityEngine.Screen.height * 0.1f;
         }
-        UnityEngine.GUI.skin.label.alignment = temp;
+        UnityEngine.GUI.skin.label.alignment = oldalign;
         ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width * 0.75f, UnityEngine.Screen.height * 0.17f, UnityEngine.Screen.height * 0.09f, UnityEngine.Screen.height * 0.09f), GUIScript.Singleton.BlackClose, UnityEngine.GUIStyle.none)) {
             // Closing resets the list to the first page, so it opens there next time.

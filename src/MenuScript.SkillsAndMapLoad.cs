@@ -1,9 +1,4 @@
 using System;
-using UC = UnityEngine.Component;
-using UGO = UnityEngine.GameObject;
-using UO = UnityEngine.Object;
-using US = UnityEngine.Screen;
-using UT = UnityEngine.Transform;
 using System.Collections.Generic;
 using Boo.Lang;
 using UnityEngine;
@@ -38,30 +33,30 @@ public partial class MenuScript : MonoBehaviour
         // Bar width scales a 0 to 100 skill onto 20% of the screen width; at 1280 px wide, a skill
         // of 50 gives 1280 * 0.2 / 100 * 50 = 128 px. Zero-width boxes are skipped so no sliver is
         // drawn.
-        var newVal = Screen.width * 0.2f / 100f * CurrentSkills[0];
-        if (newVal > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.33f, newVal, Screen.height * 0.02f), string.Empty);
-        newVal = Screen.width * 0.2f / 100f * CurrentSkills[1];
-        if (newVal > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.42f, newVal, Screen.height * 0.02f), string.Empty);
-        newVal = Screen.width * 0.2f / 100f * CurrentSkills[2];
-        if (newVal > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.51f, newVal, Screen.height * 0.02f), string.Empty);
-        newVal = Screen.width * 0.2f / 100f * CurrentSkills[3];
-        if (newVal > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.6f, newVal, Screen.height * 0.02f), string.Empty);
-        newVal = Screen.width * 0.2f / 100f * CurrentSkills[4];
-        if (newVal > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.69f, newVal, Screen.height * 0.02f), string.Empty);
+        float barWidth = Screen.width * 0.2f / 100f * CurrentSkills[0];
+        if (barWidth > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.33f, barWidth, Screen.height * 0.02f), string.Empty);
+        barWidth = Screen.width * 0.2f / 100f * CurrentSkills[1];
+        if (barWidth > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.42f, barWidth, Screen.height * 0.02f), string.Empty);
+        barWidth = Screen.width * 0.2f / 100f * CurrentSkills[2];
+        if (barWidth > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.51f, barWidth, Screen.height * 0.02f), string.Empty);
+        barWidth = Screen.width * 0.2f / 100f * CurrentSkills[3];
+        if (barWidth > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.6f, barWidth, Screen.height * 0.02f), string.Empty);
+        barWidth = Screen.width * 0.2f / 100f * CurrentSkills[4];
+        if (barWidth > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.69f, barWidth, Screen.height * 0.02f), string.Empty);
 
         // The saved skills are drawn over the pending ones in a different skin, so the visible
         // part of the pending bar beyond it is the amount queued for purchase.
         ChangeSkin(GUIScript.Singleton.MyGUISkin3, 0.025f);
-        newVal = Screen.width * 0.2f / 100f * SaveScript.Singleton.TempData.AllSavedCharacters[0].Skills[0];
-        if (newVal > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.33f, newVal, Screen.height * 0.02f), string.Empty);
-        newVal = Screen.width * 0.2f / 100f * SaveScript.Singleton.TempData.AllSavedCharacters[0].Skills[1];
-        if (newVal > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.42f, newVal, Screen.height * 0.02f), string.Empty);
-        newVal = Screen.width * 0.2f / 100f * SaveScript.Singleton.TempData.AllSavedCharacters[0].Skills[2];
-        if (newVal > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.51f, newVal, Screen.height * 0.02f), string.Empty);
-        newVal = Screen.width * 0.2f / 100f * SaveScript.Singleton.TempData.AllSavedCharacters[0].Skills[3];
-        if (newVal > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.6f, newVal, Screen.height * 0.02f), string.Empty);
-        newVal = Screen.width * 0.2f / 100f * SaveScript.Singleton.TempData.AllSavedCharacters[0].Skills[4];
-        if (newVal > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.69f, newVal, Screen.height * 0.02f), string.Empty);
+        barWidth = Screen.width * 0.2f / 100f * SaveScript.Singleton.TempData.AllSavedCharacters[0].Skills[0];
+        if (barWidth > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.33f, barWidth, Screen.height * 0.02f), string.Empty);
+        barWidth = Screen.width * 0.2f / 100f * SaveScript.Singleton.TempData.AllSavedCharacters[0].Skills[1];
+        if (barWidth > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.42f, barWidth, Screen.height * 0.02f), string.Empty);
+        barWidth = Screen.width * 0.2f / 100f * SaveScript.Singleton.TempData.AllSavedCharacters[0].Skills[2];
+        if (barWidth > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.51f, barWidth, Screen.height * 0.02f), string.Empty);
+        barWidth = Screen.width * 0.2f / 100f * SaveScript.Singleton.TempData.AllSavedCharacters[0].Skills[3];
+        if (barWidth > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.6f, barWidth, Screen.height * 0.02f), string.Empty);
+        barWidth = Screen.width * 0.2f / 100f * SaveScript.Singleton.TempData.AllSavedCharacters[0].Skills[4];
+        if (barWidth > 0f) GUI.Box(new Rect(Screen.width * 0.551f, Screen.height * 0.69f, barWidth, Screen.height * 0.02f), string.Empty);
 
         ChangeSkin(GUIScript.Singleton.MyGUISkin2, 0.025f);
         // The button is greyed with skin 6 when the running total plus this skill's next step
@@ -147,7 +142,7 @@ public partial class MenuScript : MonoBehaviour
     {
         // The ad object must survive the scene change so it can still receive messages; the banner
         // is removed before loading so it does not stay on screen over the level.
-        UO.DontDestroyOnLoad(Commercial.gameObject);
+        DontDestroyOnLoad(Commercial.gameObject);
         Commercial.gameObject.SendMessage("DestroySmartBanner");
 
         // Indices past the texture list are treated as a separate mode, so mode 2 is forced before
@@ -169,7 +164,7 @@ public partial class MenuScript : MonoBehaviour
     public virtual void SpawnMenuToMap()
     {
         var mtm = Instantiate(MenuToMapPfb, this.transform.position, this.transform.rotation).transform;
-        UO.DontDestroyOnLoad(mtm);
+        DontDestroyOnLoad(mtm);
         // Only object names are copied, since the menu objects themselves are gone once the scene
         // changes.
         GameObject[] gameObjectArray = GameObject.FindGameObjectsWithTag("EnabledItem");

@@ -308,7 +308,7 @@ public partial class MenuScript : MonoBehaviour
 		ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.025f);
 		// Rows start at 33% of screen height and step by 8%, giving five rows between the up and
 		// down arrows.
-		float SmallCounter = Screen.height * 0.33f;
+		float yPos = Screen.height * 0.33f;
 		
 		
 		for (int i = UpgradeLine; i < UpgradeLine + 5; i++)
@@ -316,7 +316,7 @@ public partial class MenuScript : MonoBehaviour
 			// Stops early when fewer than five types remain below UpgradeLine, so the index never
 			// passes the array end.
 			if (i >= GetComponent<CustomizationScript>().AllBikeParts.BikeParts.Length) break;
-			if (GUI.Button(new Rect(Screen.width * 0.63f, SmallCounter, Screen.width * 0.28f, Screen.height * 0.08f), GetComponent<CustomizationScript>().AllBikeParts.BikeParts[i].TypeName))
+			if (GUI.Button(new Rect(Screen.width * 0.63f, yPos, Screen.width * 0.28f, Screen.height * 0.08f), GetComponent<CustomizationScript>().AllBikeParts.BikeParts[i].TypeName))
 			{
 				// Bought parts for this type are loaded before the part page opens, keyed by the
 				// row index as text.
@@ -338,7 +338,7 @@ public partial class MenuScript : MonoBehaviour
 				// 0 steer, 1 front tube, 2 main tube.
 				CurrentClothesPlace = i;
 			}
-			SmallCounter += Screen.height * (0.08f);
+			yPos += Screen.height * (0.08f);
 		}
 		
 		ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);

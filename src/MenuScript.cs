@@ -125,15 +125,15 @@ public partial class MenuScript : MonoBehaviour
 		ControlWith = PlayerPrefs.GetInt("ControlWith");
 		IsCamFirstPerson = PlayerPrefs.GetInt("IsCamFirstPerson");
 		// Controls 6 and 7 are shown, grounded or in the air, only when ControlWith is 1.
-		bool tmpbool = false;
+		bool showExtraButtons = false;
 		if (ControlWith == 1)
 		{
-			tmpbool = true;
+			showExtraButtons = true;
 		}
-		ShownWhileGrounded[6] = tmpbool;
-		ShownWhileGrounded[7] = tmpbool;
-		ShownWhileInAir[6] = tmpbool;
-		ShownWhileInAir[7] = tmpbool;
+		ShownWhileGrounded[6] = showExtraButtons;
+		ShownWhileGrounded[7] = showExtraButtons;
+		ShownWhileInAir[6] = showExtraButtons;
+		ShownWhileInAir[7] = showExtraButtons;
 		// Must run after ControlWith is read, since LoadDefaultGUI moves control 1 when it is 1.
 		LoadGUI();
 		yield return null;
@@ -224,7 +224,6 @@ public partial class MenuScript : MonoBehaviour
 	/// </summary>
 	public virtual void  Update()
 	{
-		bool tmpbool = true;
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			BackButton();
@@ -234,7 +233,7 @@ public partial class MenuScript : MonoBehaviour
 		// covers the left 50%. The two branches exclude each other.
 		if (Input.GetMouseButton(0))
 		{
-			Vector3 mouse100;
+			Vector3 mouseDelta;
 			if (!ShowChallenges && ShowOptions == 0 && UpgradeMenu == 0 && !InUpgradeMenu && ShowBuy == 0)
 			{
 				if (new Rect(Screen.width * 0, Screen.height * 0.15f, Screen.width * 0.35f, Screen.height * 0.65f).Contains(Input.mousePosition))
@@ -245,18 +244,18 @@ public partial class MenuScript : MonoBehaviour
 					{
 						LastMousePos = Input.mousePosition;
 					}
-					mouse100 = Input.mousePosition - (Vector3)LastMousePos;
+					mouseDelta = Input.mousePosition - (Vector3)LastMousePos;
 					LastMousePos = Input.mousePosition;
 					// A 10 px drag at 60 fps gives 10 × -30 / 60 = -5 degrees. Dragging right
 					// turns the model the negative way.
-					Model.Rotate(Vector3.up * Time.deltaTime * mouse100.x * -30f);
+					Model.Rotate(Vector3.up * Time.deltaTime * mouseDelta.x * -30f);
 				}
 				else
 				{
 					LastMousePos = new Vector2(0, 0);
 				}
 			}
-			if (UpgradeMenu > 0 && ShowBuy == 0 || InUpgradeMenu == tmpbool && UpgradeMenu == 0)
+			if (UpgradeMenu > 0 && ShowBuy == 0 || InUpgradeMenu && UpgradeMenu == 0)
 			{
 				if (new Rect(Screen.width * 0, Screen.height * 0.15f, Screen.width * 0.5f, Screen.height * 0.65f).Contains(Input.mousePosition))
 				{
@@ -264,9 +263,9 @@ public partial class MenuScript : MonoBehaviour
 					{
 						LastMousePos = Input.mousePosition;
 					}
-					mouse100 = Input.mousePosition - (Vector3)LastMousePos;
+					mouseDelta = Input.mousePosition - (Vector3)LastMousePos;
 					LastMousePos = Input.mousePosition;
-					Model.Rotate(Vector3.up * Time.deltaTime * mouse100.x * -30f);
+					Model.Rotate(Vector3.up * Time.deltaTime * mouseDelta.x * -30f);
 				}
 				else
 				{
@@ -288,11 +287,11 @@ public partial class MenuScript : MonoBehaviour
 	/// </summary>
 	public virtual Vector2  GetDeltaPercent()
 	{
-		Vector2 tempVec = default(Vector2);
-		Vector2 tmpVec = this.GetDelta();
-		tempVec.x = tmpVec.x / Screen.width;
-		tempVec.y = tmpVec.y / Screen.height;
-		return tempVec;
+		Vector2 percent = default(Vector2);
+		Vector2 delta = this.GetDelta();
+		percent.x = delta.x / Screen.width;
+		percent.y = delta.y / Screen.height;
+		return percent;
 	}
 	
 	/// <summary>
@@ -305,9 +304,9 @@ public partial class MenuScript : MonoBehaviour
 		{
 			LastMousePos = Input.mousePosition;
 		}
-		Vector3 mouse100 = Input.mousePosition - (Vector3)LastMousePos;
+		Vector3 mouseDelta = Input.mousePosition - (Vector3)LastMousePos;
 		LastMousePos = Input.mousePosition;
-		return mouse100;
+		return mouseDelta;
 	}
 	
 	/// <summary>
@@ -542,40 +541,40 @@ public partial class MenuScript : MonoBehaviour
 			{
 				OwnThisItem = 1;
 				GetOwnedShownNumber();
-				int curHatKind = 0;
-				int curHatItem = 0;
-				string curHatColorString = null;
-				int curHatLogo = 0;
+				int wornKind = 0;
+				int wornItem = 0;
+				string wornColorString = null;
+				int wornLogo = 0;
 				if (CurrentClothesPlace == 0)
 				{
-					curHatKind = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.HatKind;
-					curHatItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.Hat;
-					curHatColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.HatColors;
+					wornKind = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.HatKind;
+					wornItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.Hat;
+					wornColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.HatColors;
 					// Hats, pants and shoes carry no logo, so the worn logo compares as 0.
-					curHatLogo = 0;
+					wornLogo = 0;
 				}
 				if (CurrentClothesPlace == 1)
 				{
-					curHatKind = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShirtKind;
-					curHatItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.Shirt;
-					curHatColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShirtColors;
-					curHatLogo = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShirtLogo;
+					wornKind = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShirtKind;
+					wornItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.Shirt;
+					wornColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShirtColors;
+					wornLogo = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShirtLogo;
 				}
 				if (CurrentClothesPlace == 2)
 				{
-					curHatKind = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.PantsKind;
-					curHatItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.Pants;
-					curHatColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.PantsColors;
-					curHatLogo = 0;
+					wornKind = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.PantsKind;
+					wornItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.Pants;
+					wornColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.PantsColors;
+					wornLogo = 0;
 				}
 				if (CurrentClothesPlace == 3)
 				{
-					curHatKind = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShoesKind;
-					curHatItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.Shoes;
-					curHatColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShoesColors;
-					curHatLogo = 0;
+					wornKind = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShoesKind;
+					wornItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.Shoes;
+					wornColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShoesColors;
+					wornLogo = 0;
 				}
-				if (CurrentClothesKind == curHatKind && CurrentShownItem == curHatItem && CurrentColorString == curHatColorString && CurrentLogo == curHatLogo)
+				if (CurrentClothesKind == wornKind && CurrentShownItem == wornItem && CurrentColorString == wornColorString && CurrentLogo == wornLogo)
 				{
 					OwnThisItem = 2;
 				}
@@ -700,48 +699,48 @@ public partial class MenuScript : MonoBehaviour
 		GetComponent<CustomizationScript>().ChangeItemColor(CurrentClothesPlace, CurrentClothesKind, CurrentShownItem, CurrentColorString);
 		GetComponent<CustomizationScript>().ChangeLogo(CurrentClothesPlace, CurrentLogo);
 		OwnThisItem = 1;
-		int curHatKind = 0;
-		int curHatItem = 0;
-		string curHatColorString = null;
-		int curHatLogo = 0;
+		int wornKind = 0;
+		int wornItem = 0;
+		string wornColorString = null;
+		int wornLogo = 0;
 		if (CurrentClothesPlace == 0)
 		{
-			curHatKind = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.HatKind;
-			curHatItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.Hat;
-			curHatColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.HatColors;
-			curHatLogo = 0;
+			wornKind = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.HatKind;
+			wornItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.Hat;
+			wornColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.HatColors;
+			wornLogo = 0;
 		}
 		if (CurrentClothesPlace == 1)
 		{
-			curHatKind = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShirtKind;
-			curHatItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.Shirt;
-			curHatColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShirtColors;
-			curHatLogo = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShirtLogo;
+			wornKind = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShirtKind;
+			wornItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.Shirt;
+			wornColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShirtColors;
+			wornLogo = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShirtLogo;
 		}
 		if (CurrentClothesPlace == 2)
 		{
-			curHatKind = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.PantsKind;
-			curHatItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.Pants;
-			curHatColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.PantsColors;
-			curHatLogo = 0;
+			wornKind = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.PantsKind;
+			wornItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.Pants;
+			wornColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.PantsColors;
+			wornLogo = 0;
 		}
 		if (CurrentClothesPlace == 3)
 		{
-			curHatKind = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShoesKind;
-			curHatItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.Shoes;
-			curHatColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShoesColors;
-			curHatLogo = 0;
+			wornKind = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShoesKind;
+			wornItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.Shoes;
+			wornColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.ShoesColors;
+			wornLogo = 0;
 		}
 		if (CurrentClothesPlace == 4)
 		{
 			// The kind compares equal to itself, so accessories match on item, colours and a logo
 			// of 0.
-			curHatKind = CurrentClothesKind;
-			curHatItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.AccessoriesEnabled[CurrentClothesKind];
-			curHatColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.AccessoriesColors[CurrentClothesKind];
-			curHatLogo = 0;
+			wornKind = CurrentClothesKind;
+			wornItem = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.AccessoriesEnabled[CurrentClothesKind];
+			wornColorString = SaveScript.Singleton.TempData.AllSavedCharacters[0].CurrentAppearance.AccessoriesColors[CurrentClothesKind];
+			wornLogo = 0;
 		}
-		if (CurrentClothesKind == curHatKind && CurrentShownItem == curHatItem && CurrentColorString == curHatColorString && CurrentLogo == curHatLogo)
+		if (CurrentClothesKind == wornKind && CurrentShownItem == wornItem && CurrentColorString == wornColorString && CurrentLogo == wornLogo)
 		{
 			OwnThisItem = 2;
 		}
