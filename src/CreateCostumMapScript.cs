@@ -125,17 +125,17 @@ public partial class CreateCostumMapScript : MonoBehaviour
             // does not pan.
             if (Input.GetKeyDown(KeyCode.Escape)) TriedToBackOut = !TriedToBackOut;
             if (TriedToBackOut) return;
-            float num = 0;
-            float num2 = 0;
+            float moveX = 0;
+            float moveZ = 0;
             if (Input.GetMouseButton(0)) 
             {
                 // The pan area starts right of the left tool panel and ends left of the right
                 // panel; it widens on the left when a submenu is open (NewStage > 0), matching the
                 // wider box in GUIChangePark.
-                float num3 = Screen.height * 0.17f + Screen.width * 0.02f;
-                if (NewStage > 0) num3 = Screen.height * 0.39f + Screen.width * 0.02f;
-                float num4 = Screen.width - (Screen.height * 0.17f + Screen.width * 0.02f);
-                if (Input.mousePosition.x > num3 && Input.mousePosition.x < num4) 
+                float panLeft = Screen.height * 0.17f + Screen.width * 0.02f;
+                if (NewStage > 0) panLeft = Screen.height * 0.39f + Screen.width * 0.02f;
+                float panRight = Screen.width - (Screen.height * 0.17f + Screen.width * 0.02f);
+                if (Input.mousePosition.x > panLeft && Input.mousePosition.x < panRight) 
                 {
                     // A press inside this top strip resets the anchor, so drags that start there
                     // do not make the camera jump.
@@ -151,84 +151,80 @@ public partial class CreateCostumMapScript : MonoBehaviour
                         transform.rotation = ShowParkTrans.rotation;
                     }
                     if (Change > 1) Change = 0;
-                    Vector3 vector = Input.mousePosition - (Vector3)LastMousePos;
+                    Vector3 mouseDelta = Input.mousePosition - (Vector3)LastMousePos;
                     LastMousePos = Input.mousePosition;
                     // A drag moves the camera a tenth of the pixel delta, reversed so the scene
                     // follows the pointer. Example: dragging 50 pixels right moves the camera 5
                     // units left in x.
-                    num = vector.x / 10f;
-                    num2 = vector.y / 10f;
-                    num *= -1;
-                    num2 *= -1;
+                    moveX = mouseDelta.x / 10f;
+                    moveZ = mouseDelta.y / 10f;
+                    moveX *= -1;
+                    moveZ *= -1;
                 }
                 else LastMousePos = new Vector2(0, 0);
             }
             if (Input.GetMouseButtonUp(0)) LastMousePos = Vector2.zero;
-            Vector3 vector2 = transform.position;
-            if (num != 0) 
+            Vector3 rampPos = transform.position;
+            if (moveX != 0) 
             {
-                float num5 = transform.position.x;
+                float camX = transform.position.x;
                 // Panning is blocked only once the camera is past the limit in the direction of
                 // the move, so it can overshoot by one step but can always move back.
-                if (num > 0 && num5 < ShowParkTrans.position.x + ParkLimitsX[CurrentPark]) 
+                if (moveX > 0 && camX < ShowParkTrans.position.x + ParkLimitsX[CurrentPark]) 
                 {
-                    float num6 = transform.position.x + num;
                     Vector3 position = transform.position;
-                    position.x = num6;
+                    position.x += moveX;
                     transform.position = position;
                     if (InstRamp != null) 
                     {
                         // The selected ramp follows the camera at the offset taken when it was
                         // picked, rounded to whole units in x and z to keep placements on a 1-unit
                         // grid; y is not rounded.
-                        vector2 = transform.position - RampPosDif;
-                        vector2 = new Vector3(Mathf.Round(vector2.x), vector2.y, Mathf.Round(vector2.z));
-                        InstRamp.transform.position = vector2;
+                        rampPos = transform.position - RampPosDif;
+                        rampPos = new Vector3(Mathf.Round(rampPos.x), rampPos.y, Mathf.Round(rampPos.z));
+                        InstRamp.transform.position = rampPos;
                     }
                 }
-                if (num < 0 && num5 > ShowParkTrans.position.x - ParkLimitsX[CurrentPark]) 
+                if (moveX < 0 && camX > ShowParkTrans.position.x - ParkLimitsX[CurrentPark]) 
                 {
-                    float num7 = transform.position.x + num;
-                    Vector3 position2 = transform.position;
-                    position2.x = num7;
-                    transform.position = position2;
+                    Vector3 position = transform.position;
+                    position.x += moveX;
+                    transform.position = position;
                     if (InstRamp != null) 
                     {
-                        vector2 = transform.position - RampPosDif;
-                        vector2 = new Vector3(Mathf.Round(vector2.x), vector2.y, Mathf.Round(vector2.z));
-                        InstRamp.transform.position = vector2;
+                        rampPos = transform.position - RampPosDif;
+                        rampPos = new Vector3(Mathf.Round(rampPos.x), rampPos.y, Mathf.Round(rampPos.z));
+                        InstRamp.transform.position = rampPos;
                     }
                 }
             }
-            if (num2 != 0) 
+            if (moveZ != 0) 
             {
-                float num8 = transform.position.z;
+                float camZ = transform.position.z;
                 // The z limits are centred 40 units ahead of the park view point, not on it, since
                 // the camera looks at the park from an offset.
-                if (num2 > 0 && num8 < ShowParkTrans.position.z + 40 + ParkLimitsZ[CurrentPark]) 
+                if (moveZ > 0 && camZ < ShowParkTrans.position.z + 40 + ParkLimitsZ[CurrentPark]) 
                 {
-                    float num9 = transform.position.z + num2;
-                    Vector3 position3 = transform.position;
-                    position3.z = num9;
-                    transform.position = position3;
+                    Vector3 position = transform.position;
+                    position.z += moveZ;
+                    transform.position = position;
                     if (InstRamp != null) 
                     {
-                        vector2 = transform.position - RampPosDif;
-                        vector2 = new Vector3(Mathf.Round(vector2.x), vector2.y, Mathf.Round(vector2.z));
-                        InstRamp.transform.position = vector2;
+                        rampPos = transform.position - RampPosDif;
+                        rampPos = new Vector3(Mathf.Round(rampPos.x), rampPos.y, Mathf.Round(rampPos.z));
+                        InstRamp.transform.position = rampPos;
                     }
                 }
-                if (num2 < 0 && num8 > ShowParkTrans.position.z + 40 - ParkLimitsZ[CurrentPark]) 
+                if (moveZ < 0 && camZ > ShowParkTrans.position.z + 40 - ParkLimitsZ[CurrentPark]) 
                 {
-                    float num10 = transform.position.z + num2;
-                    Vector3 position4 = transform.position;
-                    position4.z = num10;
-                    transform.position = position4;
+                    Vector3 position = transform.position;
+                    position.z += moveZ;
+                    transform.position = position;
                     if (InstRamp != null) 
                     {
-                        vector2 = transform.position - RampPosDif;
-                        vector2 = new Vector3(Mathf.Round(vector2.x), vector2.y, Mathf.Round(vector2.z));
-                        InstRamp.transform.position = vector2;
+                        rampPos = transform.position - RampPosDif;
+                        rampPos = new Vector3(Mathf.Round(rampPos.x), rampPos.y, Mathf.Round(rampPos.z));
+                        InstRamp.transform.position = rampPos;
                     }
                 }
             }
@@ -270,8 +266,8 @@ public partial class CreateCostumMapScript : MonoBehaviour
                     {
                         // A release counts as a click only on the same root object as the press
                         // and after the camera moved less than 3 units; longer moves were pans.
-                        float num = Vector3.Distance(transform.position, PosWhenClick);
-                        if (DownOnRamp == raycastHit.transform.root.gameObject && num < 3f) 
+                        float dist = Vector3.Distance(transform.position, PosWhenClick);
+                        if (DownOnRamp == raycastHit.transform.root.gameObject && dist < 3f) 
                         {
                             // The camera is moved by the gap between the point it looks at and the
                             // picked object, centring the view on it before the follow offset is
@@ -279,8 +275,8 @@ public partial class CreateCostumMapScript : MonoBehaviour
                             if (Physics.Raycast(transform.position, transform.forward, out RaycastHit raycastHit2, 200, Raycastmask)) 
                             {
                                 Vector3 point = raycastHit2.point;
-                                Vector3 vector = raycastHit.transform.root.position - point;
-                                transform.position += vector;
+                                Vector3 offset = raycastHit.transform.root.position - point;
+                                transform.position += offset;
                             }
                             MovingStartPos = true;
                             ReselectRamp(raycastHit.transform.root.gameObject);
@@ -288,15 +284,15 @@ public partial class CreateCostumMapScript : MonoBehaviour
                     }
                     else 
                     {
-                        float num2 = Vector3.Distance(transform.position, PosWhenClick);
-                        Debug.Log("dist = " + num2);
-                        if (DownOnRamp == raycastHit.transform.root.gameObject && num2 < 3f) 
+                        float dist = Vector3.Distance(transform.position, PosWhenClick);
+                        Debug.Log("dist = " + dist);
+                        if (DownOnRamp == raycastHit.transform.root.gameObject && dist < 3f) 
                         {
                             if (Physics.Raycast(transform.position, transform.forward, out RaycastHit raycastHit2, 200, Raycastmask)) 
                             {
                                 Vector3 point = raycastHit2.point;
-                                Vector3 vector = raycastHit.transform.root.position - point;
-                                transform.position += vector;
+                                Vector3 offset = raycastHit.transform.root.position - point;
+                                transform.position += offset;
                             }
                             ReselectRamp(raycastHit.transform.root.gameObject);
                         }
@@ -316,40 +312,40 @@ public partial class CreateCostumMapScript : MonoBehaviour
         // The slot key is "Park" plus IDPark, so saving again under the same IDPark overwrites
         // that slot instead of appending. Example: IDPark 3 writes keys such as "Park3Sur" and
         // "Park3Kinds".
-        string text = "Park" + IDPark;
+        string key = "Park" + IDPark;
         GameObject[] gameObjectsWithTag = GameObject.FindGameObjectsWithTag("Ramps");
         // With no tagged ramps a new park writes nothing at all, so its slot stays empty and
         // MapCount does not count it; a saved park is written with its empty layout.
-        if (gameObjectsWithTag.Length == 0 && PlayerPrefs.GetInt(text + "Sur") == 0) return;
-        int[] array = new int[gameObjectsWithTag.Length];
-        Vector3[] array2 = new Vector3[gameObjectsWithTag.Length];
-        Vector3[] array3 = new Vector3[gameObjectsWithTag.Length];
+        if (gameObjectsWithTag.Length == 0 && PlayerPrefs.GetInt(key + "Sur") == 0) return;
+        int[] kinds = new int[gameObjectsWithTag.Length];
+        Vector3[] positions = new Vector3[gameObjectsWithTag.Length];
+        Vector3[] eulerAngles = new Vector3[gameObjectsWithTag.Length];
         for (int i = 0; i < gameObjectsWithTag.Length; i++) 
         {
             // Ramps are saved as an index into Ramps, found from the instance name, so Ramps must
             // keep the same order between saving and loading or loaded parks swap ramp kinds.
-            array[i] = NameToKind(gameObjectsWithTag[i].name);
-            array2[i] = gameObjectsWithTag[i].transform.position;
-            array3[i] = gameObjectsWithTag[i].transform.eulerAngles;
+            kinds[i] = NameToKind(gameObjectsWithTag[i].name);
+            positions[i] = gameObjectsWithTag[i].transform.position;
+            eulerAngles[i] = gameObjectsWithTag[i].transform.eulerAngles;
         }
         // Park and surroundings are stored one higher than their index so that a stored 0 means an
         // empty slot; MapCount and DeletePark test "Sur" against 0, and LoadParkForPlay subtracts
         // 1 again.
-        PlayerPrefs.SetInt(text + "Park", CurrentPark + 1);
-        PlayerPrefs.SetInt(text + "Sur", CurrentSur + 1);
+        PlayerPrefs.SetInt(key + "Park", CurrentPark + 1);
+        PlayerPrefs.SetInt(key + "Sur", CurrentSur + 1);
         // The ramp material is stored as its raw index, without the +1 offset, so a saved 0 is a
         // real choice and not an empty marker.
-        PlayerPrefs.SetInt(text + "RampMat", CurrentRampMat);
-        PlayerPrefsX.SetBool(text + "Inside", ParkInside);
-        Debug.Log("Saved: " + text + "Sur as " + CurrentSur);
-        PlayerPrefsX.SetIntArray(text + "Kinds", array);
-        PlayerPrefsX.SetVector3Array(text + "Positions", array2);
-        PlayerPrefsX.SetVector3Array(text + "EulerAngles", array3);
+        PlayerPrefs.SetInt(key + "RampMat", CurrentRampMat);
+        PlayerPrefsX.SetBool(key + "Inside", ParkInside);
+        Debug.Log("Saved: " + key + "Sur as " + CurrentSur);
+        PlayerPrefsX.SetIntArray(key + "Kinds", kinds);
+        PlayerPrefsX.SetVector3Array(key + "Positions", positions);
+        PlayerPrefsX.SetVector3Array(key + "EulerAngles", eulerAngles);
         // This looks up the start marker by its instance name; the save only works while exactly
         // that spawned marker exists in the scene.
-        Transform transform = GameObject.Find("StartPosPfb(Clone)").transform;
-        PlayerPrefsX.SetVector3(text + "SpawnPos", transform.position);
-        PlayerPrefsX.SetVector3(text + "SpawnEul", transform.eulerAngles);
+        Transform marker = GameObject.Find("StartPosPfb(Clone)").transform;
+        PlayerPrefsX.SetVector3(key + "SpawnPos", marker.position);
+        PlayerPrefsX.SetVector3(key + "SpawnEul", marker.eulerAngles);
     }
     
     public virtual void DeletePark(int val) 
@@ -359,43 +355,43 @@ public partial class CreateCostumMapScript : MonoBehaviour
         // blanks Park3.
         for (int i = val; i < SavedCustoms; i++) 
         {
-            string text = "Park" + (i + 1) + "Sur";
-            int @int = PlayerPrefs.GetInt(text);
+            string surKey = "Park" + (i + 1) + "Sur";
+            int savedSur = PlayerPrefs.GetInt(surKey);
             // A slot is copied only if its "Sur" key is non-zero, meaning it holds a saved park;
             // the first empty slot ends the shift.
-            if (@int != 0) 
+            if (savedSur != 0) 
             {
-                string text2 = "Park" + (i + 1);
-                int int2 = PlayerPrefs.GetInt(text2 + "Park");
-                int int3 = PlayerPrefs.GetInt(text2 + "Sur");
-                int int4 = PlayerPrefs.GetInt(text2 + "RampMat");
-                bool @bool = PlayerPrefsX.GetBool(text2 + "Inside");
-                int[] intArray = PlayerPrefsX.GetIntArray(text2 + "Kinds");
-                Vector3[] vector3Array = PlayerPrefsX.GetVector3Array(text2 + "Positions");
-                Vector3[] vector3Array2 = PlayerPrefsX.GetVector3Array(text2 + "EulerAngles");
-                Vector3 spawnPos = PlayerPrefsX.GetVector3(text2 + "SpawnPos");
-                Vector3 spawnEul = PlayerPrefsX.GetVector3(text2 + "SpawnEul");
-                string text3 = "Park" + i;
-                PlayerPrefs.SetInt(text3 + "Park", int2);
-                PlayerPrefs.SetInt(text3 + "Sur", int3);
-                PlayerPrefs.SetInt(text3 + "RampMat", int4);
-                PlayerPrefsX.SetBool(text3 + "Inside", @bool);
-                PlayerPrefsX.SetIntArray(text3 + "Kinds", intArray);
-                PlayerPrefsX.SetVector3Array(text3 + "Positions", vector3Array);
-                PlayerPrefsX.SetVector3Array(text3 + "EulerAngles", vector3Array2);
-                PlayerPrefsX.SetVector3(text3 + "SpawnPos", spawnPos);
-                PlayerPrefsX.SetVector3(text3 + "SpawnEul", spawnEul);
+                string fromKey = "Park" + (i + 1);
+                int park = PlayerPrefs.GetInt(fromKey + "Park");
+                int sur = PlayerPrefs.GetInt(fromKey + "Sur");
+                int rampMat = PlayerPrefs.GetInt(fromKey + "RampMat");
+                bool inside = PlayerPrefsX.GetBool(fromKey + "Inside");
+                int[] kinds = PlayerPrefsX.GetIntArray(fromKey + "Kinds");
+                Vector3[] positions = PlayerPrefsX.GetVector3Array(fromKey + "Positions");
+                Vector3[] eulerAngles = PlayerPrefsX.GetVector3Array(fromKey + "EulerAngles");
+                Vector3 spawnPos = PlayerPrefsX.GetVector3(fromKey + "SpawnPos");
+                Vector3 spawnEul = PlayerPrefsX.GetVector3(fromKey + "SpawnEul");
+                string toKey = "Park" + i;
+                PlayerPrefs.SetInt(toKey + "Park", park);
+                PlayerPrefs.SetInt(toKey + "Sur", sur);
+                PlayerPrefs.SetInt(toKey + "RampMat", rampMat);
+                PlayerPrefsX.SetBool(toKey + "Inside", inside);
+                PlayerPrefsX.SetIntArray(toKey + "Kinds", kinds);
+                PlayerPrefsX.SetVector3Array(toKey + "Positions", positions);
+                PlayerPrefsX.SetVector3Array(toKey + "EulerAngles", eulerAngles);
+                PlayerPrefsX.SetVector3(toKey + "SpawnPos", spawnPos);
+                PlayerPrefsX.SetVector3(toKey + "SpawnEul", spawnEul);
             }
             else 
             {
-                string text3 = "Park" + i;
-                PlayerPrefs.SetInt(text3 + "Park", 0);
-                PlayerPrefs.SetInt(text3 + "Sur", 0);
-                int[] array = new int[1];
-                PlayerPrefsX.SetIntArray(text3 + "Kinds", array);
-                Vector3[] vector = new Vector3[1];
-                PlayerPrefsX.SetVector3Array(text3 + "Positions", vector);
-                PlayerPrefsX.SetVector3Array(text3 + "EulerAngles", vector);
+                string toKey = "Park" + i;
+                PlayerPrefs.SetInt(toKey + "Park", 0);
+                PlayerPrefs.SetInt(toKey + "Sur", 0);
+                int[] blankKinds = new int[1];
+                PlayerPrefsX.SetIntArray(toKey + "Kinds", blankKinds);
+                Vector3[] blankVectors = new Vector3[1];
+                PlayerPrefsX.SetVector3Array(toKey + "Positions", blankVectors);
+                PlayerPrefsX.SetVector3Array(toKey + "EulerAngles", blankVectors);
                 break;
             }
         }
@@ -411,17 +407,17 @@ public partial class CreateCostumMapScript : MonoBehaviour
     public virtual void LoadParkForPlay(int val) 
     {
         IDPark = val;
-        string text = "Park" + val;
+        string key = "Park" + val;
         // Both values were stored with +1, so subtracting 1 gives back the array index; an empty
         // slot gives -1.
-        int num = PlayerPrefs.GetInt(text + "Sur") - 1;
-        int num2 = PlayerPrefs.GetInt(text + "Park") - 1;
-        int[] intArray = PlayerPrefsX.GetIntArray(text + "Kinds");
-        Vector3[] vector3Array = PlayerPrefsX.GetVector3Array(text + "Positions");
-        Vector3[] vector3Array2 = PlayerPrefsX.GetVector3Array(text + "EulerAngles");
-        ParkInside = PlayerPrefsX.GetBool(text + "Inside");
-        DeleteAndSpawnPark(num2, ParkInside);
-        CurrentPark = num2;
+        int sur = PlayerPrefs.GetInt(key + "Sur") - 1;
+        int park = PlayerPrefs.GetInt(key + "Park") - 1;
+        int[] kinds = PlayerPrefsX.GetIntArray(key + "Kinds");
+        Vector3[] positions = PlayerPrefsX.GetVector3Array(key + "Positions");
+        Vector3[] eulerAngles = PlayerPrefsX.GetVector3Array(key + "EulerAngles");
+        ParkInside = PlayerPrefsX.GetBool(key + "Inside");
+        DeleteAndSpawnPark(park, ParkInside);
+        CurrentPark = park;
         // The park root and each direct child are put on layer 13 for play, while
         // DeleteAndSpawnPark sets layer 14 for editing. Only direct children are changed, not
         // deeper descendants.
@@ -430,30 +426,30 @@ public partial class CreateCostumMapScript : MonoBehaviour
         {
             child.gameObject.layer = 13;
         }
-        DeleteAndSpawnTerrain(num);
-        ChangeSkybox(num);
-        ChangeLightColor(num);
-        CurrentSur = num;
-        CurrentRampMat = PlayerPrefs.GetInt(text + "RampMat");
+        DeleteAndSpawnTerrain(sur);
+        ChangeSkybox(sur);
+        ChangeLightColor(sur);
+        CurrentSur = sur;
+        CurrentRampMat = PlayerPrefs.GetInt(key + "RampMat");
         ChangeRampMat(CurrentRampMat);
-        Transform transform2 = GameObject.Find("SpawnPos").transform;
-        Vector3 vector = PlayerPrefsX.GetVector3(text + "SpawnPos");
-        Vector3 vector2 = PlayerPrefsX.GetVector3(text + "SpawnEul");
+        Transform spawn = GameObject.Find("SpawnPos").transform;
+        Vector3 spawnPos = PlayerPrefsX.GetVector3(key + "SpawnPos");
+        Vector3 spawnEul = PlayerPrefsX.GetVector3(key + "SpawnEul");
         // A zero spawn position is read as "never saved", and the default marker position and
         // facing used by SpawnFirst are used instead.
-        if (vector == Vector3.zero) 
+        if (spawnPos == Vector3.zero) 
         {
-            vector = new Vector3(300, 1, 300);
-            vector2 = new Vector3(0, 180, 0);
+            spawnPos = new Vector3(300, 1, 300);
+            spawnEul = new Vector3(0, 180, 0);
         }
-        transform2.position = vector;
-        transform2.eulerAngles = vector2;
+        spawn.position = spawnPos;
+        spawn.eulerAngles = spawnEul;
         // The three arrays are read in parallel by index, so Kinds, Positions and EulerAngles must
         // have matching lengths, as SavePark writes them.
-        for (int i = 0; i < intArray.Length; i++) 
+        for (int i = 0; i < kinds.Length; i++) 
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate(Ramps[intArray[i]], vector3Array[i], Quaternion.identity);
-            gameObject.transform.eulerAngles = vector3Array2[i];
+            GameObject ramp = UnityEngine.Object.Instantiate(Ramps[kinds[i]], positions[i], Quaternion.identity);
+            ramp.transform.eulerAngles = eulerAngles[i];
         }
     }
     
@@ -463,19 +459,19 @@ public partial class CreateCostumMapScript : MonoBehaviour
     /// </summary>
     public virtual int MapCount() 
     {
-        int num = 0;
+        int count = 0;
         for (int i = 0; i < 10; i++) 
         {
-            string text = "Park" + i + "Sur";
-            int @int = PlayerPrefs.GetInt(text);
-            if (@int != 0) num++;
+            string key = "Park" + i + "Sur";
+            int sur = PlayerPrefs.GetInt(key);
+            if (sur != 0) count++;
             else 
             {
                 break;
             }
         }
-        Debug.Log("howmany = " + num);
-        return num;
+        Debug.Log("howmany = " + count);
+        return count;
     }
     
     /// <summary>
@@ -519,8 +515,8 @@ public partial class CreateCostumMapScript : MonoBehaviour
         ChangeRampMat(0);
         Vector3 position = new Vector3(300, 1, 300);
         Vector3 eulerAngles = new Vector3(0, 180, 0);
-        GameObject gameObject = UnityEngine.Object.Instantiate(StartPosObj, position, Quaternion.identity);
-        gameObject.transform.eulerAngles = eulerAngles;
+        GameObject marker = UnityEngine.Object.Instantiate(StartPosObj, position, Quaternion.identity);
+        marker.transform.eulerAngles = eulerAngles;
     }
     
     /// <summary>
@@ -686,7 +682,7 @@ public partial class CreateCostumMapScript : MonoBehaviour
         // MapLine can go up to 3.
         if (GUI.Button(new Rect(Screen.width * 0.82f - Screen.height * 0.04f, Screen.height * 0.77f, Screen.height * 0.08f, Screen.height * 0.08f), GUIScript.Singleton.WhiteDown, GUIStyle.none) && MapLine < SavedCustoms - 5) MapLine++;
         ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.025f);
-        float num = Screen.height * 0.33f;
+        float yPos = Screen.height * 0.33f;
         // Shows at most five map entries from MapLine onward; the picked one uses a different
         // skin.
         for (int i = MapLine; i < MapLine + 5; i++) 
@@ -698,10 +694,10 @@ public partial class CreateCostumMapScript : MonoBehaviour
                 ChangeSkin(GUIScript.Singleton.MyGUISkin4, 0.025f);
                 GUI.skin.button.alignment = TextAnchor.UpperCenter;
             }
-            if (GUI.Button(new Rect(Screen.width * 0.73f, num, Screen.width * 0.18f, Screen.height * 0.08f), "Map " + (i + 1))) PickedLoad = i;
+            if (GUI.Button(new Rect(Screen.width * 0.73f, yPos, Screen.width * 0.18f, Screen.height * 0.08f), "Map " + (i + 1))) PickedLoad = i;
             GUI.skin.button.alignment = TextAnchor.UpperLeft;
             ChangeSkin(GUIScript.Singleton.MyGUISkin5, 0.025f);
-            num += Screen.height * 0.08f;
+            yPos += Screen.height * 0.08f;
         }
         GUI.skin.button.alignment = TextAnchor.UpperLeft;
         ChangeSkin(GUIScript.Singleton.MyGUISkin, 0.025f);
@@ -729,21 +725,21 @@ public partial class CreateCostumMapScript : MonoBehaviour
             // Play creates a new object with this script that survives the scene load, copies the
             // prefab references it needs into it, and marks it to load the picked park.
             rightplace = false;
-            GameObject gameObject = new GameObject();
-            gameObject.name = "CustomMap";
-            gameObject.AddComponent(typeof(CreateCostumMapScript));
-            gameObject.GetComponent<CreateCostumMapScript>().SpawnPlayableOnStart = true;
-            gameObject.GetComponent<CreateCostumMapScript>().LoadForPlay = PickedLoad;
-            gameObject.GetComponent<CreateCostumMapScript>().LightColors = LightColors;
-            gameObject.GetComponent<CreateCostumMapScript>().SkyboxMaterials = SkyboxMaterials;
-            gameObject.GetComponent<CreateCostumMapScript>().Terrains = Terrains;
-            gameObject.GetComponent<CreateCostumMapScript>().Parks = Parks;
-            gameObject.GetComponent<CreateCostumMapScript>().ParksIndoor = ParksIndoor;
-            gameObject.GetComponent<CreateCostumMapScript>().Ramps = Ramps;
-            gameObject.GetComponent<CreateCostumMapScript>().Ramp1Mat = Ramp1Mat;
-            gameObject.GetComponent<CreateCostumMapScript>().Ramp2Mat = Ramp2Mat;
-            gameObject.GetComponent<CreateCostumMapScript>().RampTextures = RampTextures;
-            UnityEngine.Object.DontDestroyOnLoad(gameObject);
+            GameObject customMap = new GameObject();
+            customMap.name = "CustomMap";
+            customMap.AddComponent(typeof(CreateCostumMapScript));
+            customMap.GetComponent<CreateCostumMapScript>().SpawnPlayableOnStart = true;
+            customMap.GetComponent<CreateCostumMapScript>().LoadForPlay = PickedLoad;
+            customMap.GetComponent<CreateCostumMapScript>().LightColors = LightColors;
+            customMap.GetComponent<CreateCostumMapScript>().SkyboxMaterials = SkyboxMaterials;
+            customMap.GetComponent<CreateCostumMapScript>().Terrains = Terrains;
+            customMap.GetComponent<CreateCostumMapScript>().Parks = Parks;
+            customMap.GetComponent<CreateCostumMapScript>().ParksIndoor = ParksIndoor;
+            customMap.GetComponent<CreateCostumMapScript>().Ramps = Ramps;
+            customMap.GetComponent<CreateCostumMapScript>().Ramp1Mat = Ramp1Mat;
+            customMap.GetComponent<CreateCostumMapScript>().Ramp2Mat = Ramp2Mat;
+            customMap.GetComponent<CreateCostumMapScript>().RampTextures = RampTextures;
+            UnityEngine.Object.DontDestroyOnLoad(customMap);
             GetComponent<MenuScript>().enabled = true;
             GetComponent<MenuScript>().LoadMap(4);
         }
@@ -835,7 +831,7 @@ public partial class CreateCostumMapScript : MonoBehaviour
             if (GUI.Button(new Rect(Screen.width * 0.02f + Screen.height * 0.17f, Screen.height * 0.09f, Screen.height * 0.13f, Screen.height * 0.13f), BackIcon, GUIStyle.none)) 
             {
                 // Back closes a top-level submenu, while from a ramp list (NewStage 10 to 20) it
-                // returns to the category list.
+                // returns to the num4 list.
                 if (NewStage == 1 || NewStage == 4 || NewStage == 5 || NewStage == 6) NewStage = 0;
                 if (NewStage >= 10 && NewStage <= 20) NewStage = 1;
             }
@@ -848,7 +844,7 @@ public partial class CreateCostumMapScript : MonoBehaviour
                 scrollPosition = GUI.BeginScrollView(new Rect(Screen.height * 0.17f + Screen.width * 0.02f, Screen.height * 0.24f, Screen.height * 0.19f, Screen.height * 0.73f), scrollPosition, new Rect(0, 0, Screen.height * 0.15f, Screen.height * 0.15f * RampCategories.Length));
                 for (int i = 0; i < RampCategories.Length; i++) 
                 {
-                    // Picking category i sets NewStage to 10 + i, so up to 11 categories fit the
+                    // Picking num4 i sets NewStage to 10 + i, so up to 11 categories fit the
                     // 10 to 20 range.
                     if (GUI.Button(new Rect(0, Screen.height * num2, num3, num3), RampCatPics[i], GUIStyle.none)) NewStage = i + 10;
                     num2 += 0.15f;
@@ -857,7 +853,7 @@ public partial class CreateCostumMapScript : MonoBehaviour
             }
             if (NewStage >= 10 && NewStage <= 20) 
             {
-                // Undoes the 10 + i encoding to get the category index.
+                // Undoes the 10 + i encoding to get the num4 index.
                 int num4 = NewStage - 10;
                 num2 = 0;
                 scrollPosition = GUI.BeginScrollView(new Rect(Screen.height * 0.17f + Screen.width * 0.02f, Screen.height * 0.24f, Screen.height * 0.19f, Screen.height * 0.73f), scrollPosition, new Rect(0, 0, Screen.height * 0.15f, Screen.height * 0.15f * RampCategories[num4].RampsInCat.Length));
@@ -1048,8 +1044,8 @@ public partial class CreateCostumMapScript : MonoBehaviour
                 TriedToBackOut = false;
                 transform.position = StartPos;
                 transform.eulerAngles = StartEul;
-                GameObject gameObject = GameObject.Find("StartPosPfb(Clone)");
-                UnityEngine.Object.Destroy(gameObject);
+                GameObject marker = GameObject.Find("StartPosPfb(Clone)");
+                UnityEngine.Object.Destroy(marker);
                 DestroyAll();
                 RenderSettings.skybox = MenuSkybox;
                 BackGround.SetActive(true);
