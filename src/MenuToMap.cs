@@ -160,12 +160,11 @@ public class MenuToMap : MonoBehaviour
 	{
 		// Resets the session state for a restart in the same scene. LandedThisRound, the longest
 		// records and the challenge totals are not reset here.
-		int b = 0;
 		TimeUp = false;
 		RightPlace = true;
 		ShowQuit = false;
 		TimeLeft = 180;
-		PointsEarned = b;
+		PointsEarned = 0;
 		QuitTo = 0;
 		HighestTrick = 0;
 		FallenDownTimes = 0;
