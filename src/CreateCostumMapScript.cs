@@ -831,7 +831,7 @@ public partial class CreateCostumMapScript : MonoBehaviour
             if (GUI.Button(new Rect(Screen.width * 0.02f + Screen.height * 0.17f, Screen.height * 0.09f, Screen.height * 0.13f, Screen.height * 0.13f), BackIcon, GUIStyle.none)) 
             {
                 // Back closes a top-level submenu, while from a ramp list (NewStage 10 to 20) it
-                // returns to the num4 list.
+                // returns to the category list.
                 if (NewStage == 1 || NewStage == 4 || NewStage == 5 || NewStage == 6) NewStage = 0;
                 if (NewStage >= 10 && NewStage <= 20) NewStage = 1;
             }
@@ -844,7 +844,7 @@ public partial class CreateCostumMapScript : MonoBehaviour
                 scrollPosition = GUI.BeginScrollView(new Rect(Screen.height * 0.17f + Screen.width * 0.02f, Screen.height * 0.24f, Screen.height * 0.19f, Screen.height * 0.73f), scrollPosition, new Rect(0, 0, Screen.height * 0.15f, Screen.height * 0.15f * RampCategories.Length));
                 for (int i = 0; i < RampCategories.Length; i++) 
                 {
-                    // Picking num4 i sets NewStage to 10 + i, so up to 11 categories fit the
+                    // Picking category i sets NewStage to 10 + i, so up to 11 categories fit the
                     // 10 to 20 range.
                     if (GUI.Button(new Rect(0, Screen.height * num2, num3, num3), RampCatPics[i], GUIStyle.none)) NewStage = i + 10;
                     num2 += 0.15f;
@@ -853,7 +853,7 @@ public partial class CreateCostumMapScript : MonoBehaviour
             }
             if (NewStage >= 10 && NewStage <= 20) 
             {
-                // Undoes the 10 + i encoding to get the num4 index.
+                // Undoes the 10 + i encoding to get the category index.
                 int num4 = NewStage - 10;
                 num2 = 0;
                 scrollPosition = GUI.BeginScrollView(new Rect(Screen.height * 0.17f + Screen.width * 0.02f, Screen.height * 0.24f, Screen.height * 0.19f, Screen.height * 0.73f), scrollPosition, new Rect(0, 0, Screen.height * 0.15f, Screen.height * 0.15f * RampCategories[num4].RampsInCat.Length));
